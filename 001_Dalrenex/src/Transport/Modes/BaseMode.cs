@@ -1,0 +1,10 @@
+namespace Dalrenex.Transport.Modes
+{
+    public abstract class BaseMode
+    {
+        protected BaseMode()
+        {
+            
+        }
+    }
+}

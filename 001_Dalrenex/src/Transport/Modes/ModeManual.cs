@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Dalrenex.Transport.Modes
+{
+    
+
+    public class ModeManual : BaseMode
+    {
+        public bool Finished { get; private set; }
+
+        private readonly Transporter _t;
+        private int _groupNumber;
+        public Dictionary<Device, int> GroupAssigment;
+
+        public ModeManual(Transporter transporter)
+        {
+            Finished = false;
+            _groupNumber = 0;
+            GroupAssigment = new Dictionary<Device, int>();
+            _t = transporter;
+            // Let the DigitalMixer know that we're in manual, which means nothing is audible
+            _t.ModeDefault(false);
+            _t.Clear();
+            _t.ReleaseModeChangedEvent(Mode.GroupsManual);
+        }
+        public void ClickPerformed(Device d)
+        {
+            if (GroupAssigment.ContainsKey(d))
+                return;
+            if (!d.Enabled) return;
+
+            GroupAssigment.Add(d, _groupNumber);
+            _t.ReleaseModeChangedEvent();
+            // Now on group level: increment if group is filled
+            if (GroupAssigment.Values.Where(x => x == _groupNumber).Count() >= 4)
+                NextGroup();
+            if (AllDevicesAssigned())
+            {
+                Finish();
+            }
+        }
+        public bool IsNextButtonActive()
+        {
+            return GroupAssigment.Where(x => x.Value == _groupNumber).Count() > 1;
+        }
+
+        public void NextGroup()
+        {
+            if (IsNextButtonActive())
+            {
+                ++_groupNumber;
+            }
+        }
+        private bool AllDevicesAssigned()
+        {
+            return _t.GetStudentDevices().Where(x => x.Enabled).Count() == GroupAssigment.Keys.Count;
+        }
+
+        public void Finish()
+        {
+            Finished = true;
+            // Now we need to analyze
+            var groups = GroupAssigment.Values.Distinct().ToList();
+            foreach (var groupId in groups)
+            {
+                var members = GroupAssigment.Where(x => x.Value == groupId).Select(x => x.Key).ToList();
+                foreach (var member in members)
+                {
+                    // Set sending
+                    member.Sending = member.Id;
+                    member.GroupId = groupId;
+                    // Set receiving
+                    foreach (var y in members)
+                    {
+                        member.AddReceiving(y.Id);
+                    }
+                }
+            }
+            _t.ReleaseModeChangedEvent(Mode.Groups);
+        }
+
+        public int GetGroupKindForDevice(Device device)
+        {
+            if (!device.Enabled) return -1;
+            if (GroupAssigment.ContainsKey(device))
+            {
+                return GroupAssigment[device] + 1;
+            }
+            else
+                return 0;
+        }
+    }
+
+}

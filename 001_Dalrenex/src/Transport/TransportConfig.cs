@@ -1,0 +1,7 @@
+namespace Dalrenex.Transport
+{
+     public class TransportConfig
+    {
+        public static int MaxStudentsInConvoMode = 3;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Dalrenex.ViewModels
+{
+    /// <summary>
+    /// Same signature as System.EventHandler, with no data of its own.
+    /// </summary>
+    public delegate void LayoutStateChangedEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,50 @@
+namespace BelvoNor
+{
+    partial class VolumeIndicator
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+
+            // 
+            // VolumeIndicator
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.SystemColors.Control;
+            this.Name = "VolumeIndicator";
+            this.Size = new System.Drawing.Size(158, 99);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.VolumeIndicator_Paint);
+            this.Resize += new System.EventHandler(this.VolumeIndicator_Resize);
+            
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}
