@@ -88,6 +88,7 @@ namespace Dalrenex.Backend
                 case Protocol.ApPacketType.PresentDevicesPacket:
                     var devicesPacket = (packet.Payload as Protocol.PresentDevicesPacket);
                     Status.ActiveDevices = devicesPacket.Devices;
+                    Status.Hardware = devicesPacket.IsVersion2 ? HardwareType.Version2B : HardwareType.Version12;
                     _receivedPackets++;
                     break;
                 case Protocol.ApPacketType.SerialNumberPacket:

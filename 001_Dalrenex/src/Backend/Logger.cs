@@ -17,7 +17,7 @@ namespace Dalrenex.Backend
 
 		private Logger() {
 			// read logger enabling from settings
-			bool enabled = Settings.Default.loggerEnabled;
+			bool enabled = Properties.Settings.Default.loggerEnabled;
 			// When disabled, every level flag stays false and _wr stays null. Each write method
 			// returns before touching the writer.
 			if (!enabled)

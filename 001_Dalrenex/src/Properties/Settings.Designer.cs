@@ -152,5 +152,15 @@ namespace Dalrenex.Properties {
                 this["loggerEnabled"] = value;
             }
         }
+    
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8765/stats")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        public string statisticsAddress {
+            get {
+                return ((string)(this["statisticsAddress"]));
+            }
+        }
     }
 }

@@ -3,7 +3,6 @@ using System.Windows;
 using Dalrenex.Backend;
 using Dalrenex.Commands;
 using Dalrenex.Protection;
-using Dalrenex.States;
 using Dalrenex.Transport;
 using Delegate = System.Delegate;
 

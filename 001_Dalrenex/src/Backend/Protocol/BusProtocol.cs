@@ -11,6 +11,9 @@ namespace Dalrenex.Backend.Protocol
         SerialNumberPacket = (byte)(0x42),
         SoftwareVersionPacket = (byte)(0x43),
         ReconfigurationRequestPacket = (byte)(0x44),
+        PresentDevicesRequest = Rs485Header.GetNumberOfDevices,
+        SerialNumberRequestPacket = Rs485Header.GetSerialNumber,
+        SoftwareVersionRequestPacket = Rs485Header.GetSoftwareVersion,
     };
 
     /// <summary>

@@ -22,6 +22,8 @@ namespace Dalrenex.Backend.Protocol
         }
         private readonly HashSet<Int32> _devices = new HashSet<Int32>();
 
+        public bool IsVersion2 { get; private set; }
+
         public PresentDevicesPacket(byte[] array, int offset)
         {
             ParseFromArray(array, offset);
@@ -113,6 +115,7 @@ namespace Dalrenex.Backend.Protocol
             }
             else if (packet.Length - offset == 8)
             {
+                IsVersion2 = true;
                 ParseV2Packet(packet, offset);
             }
             else

@@ -83,10 +83,10 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             // The defaults come from application settings stored as strings. Byte.Parse throws on
             // text that is not a number from 0 to 255.
-            _bs.phoneVolumeLeft = Byte.Parse((String)Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.phoneVolumeRight = Byte.Parse((String)Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.auxVolumeLeft = Byte.Parse((String)Settings.Default["backendDefaultAuxVolume"]);
-            _bs.auxVolumeRight = Byte.Parse((String)Settings.Default["backendDefaultAuxVolume"]);
+            _bs.phoneVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _bs.phoneVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _bs.auxVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
+            _bs.auxVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
             _bs.analogAudioPath = _r4DefaultValue;
             // deviceNumber below 18 means boards 0..16, i.e. the student boards and teacher board
             // 16. Only audio boards 17 and 18 get the audio R5 default.
@@ -98,7 +98,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             {
                 _bs.digitalAudioPath = _r5DefaultValueForAudio;
             }
-            _bs.powerDown = Byte.Parse((String)Settings.Default["backendPowerDownRegisterUnActive"]);
+            _bs.powerDown = Byte.Parse((String)Properties.Settings.Default["backendPowerDownRegisterUnActive"]);
             _bs.adcLeft = 0;
             _bs.adcRight = 0;
             _bs.dacMixerLeft = 0;

@@ -1,0 +1,11 @@
+using System;
+
+namespace Dalrenex.Protection
+{
+    public class ProtectionException : Exception
+    {
+        public ProtectionException(string message) : base(message)
+        {
+        }
+    }
+}
