@@ -382,7 +382,7 @@ namespace BelvoNor
         {
             switch (e.ErrorType)
             {
-                case FatalErrorType.MAX_SAMPLES_REACHED:
+                case FatalErrorType.NoFreeSpace:
                     MessageBox.Show(LangManager.GetText("txtNoFreeSpace"), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
                 case FatalErrorType.WRONG_STARTUP_SEQUENCE:
@@ -632,6 +632,7 @@ namespace BelvoNor
 
         bool _closing = false;
         private PlaybackMenu _playbackMenu;
+        internal OpenFileDialog AudioFileDialog { get { return openAudioFileDialog; } }
         private AppMode _appMode;
 
         private void MainForm_Shown(object sender, EventArgs e)

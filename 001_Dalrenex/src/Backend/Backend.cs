@@ -43,7 +43,8 @@ namespace Dalrenex.Backend
     public enum FatalErrorType
     {
         NoError,
-        NoFreeSpace
+        NoFreeSpace,
+        WRONG_STARTUP_SEQUENCE
     };
 
     public enum HardwareFeatures

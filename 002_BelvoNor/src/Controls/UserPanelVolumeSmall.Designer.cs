@@ -30,8 +30,8 @@ namespace BelvoNor.Controls
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserPanelVolumeSmall));
             this.volumeLabel = new System.Windows.Forms.Label();
-            this.volumeDownButton = new BelvoNor.Controls.ImageButton();
-            this.turnUpButton = new BelvoNor.Controls.ImageButton();
+            this.volumeDownButton = new BelvoNor.ImageButton();
+            this.turnUpButton = new BelvoNor.ImageButton();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             ((System.ComponentModel.ISupportInitialize)(this.volumeDownButton)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.turnUpButton)).BeginInit();

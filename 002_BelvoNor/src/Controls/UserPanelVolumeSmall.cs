@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Dalrenex;
-using BelvoNor.util;
 
 namespace BelvoNor.Controls
 {
