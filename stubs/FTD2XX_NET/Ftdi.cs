@@ -2,7 +2,8 @@
 // USB device. It knows nothing of the unit's protocol. The environment variable FTD2XX_STUB_DIR
 // names a folder; each file <serial>.in there is one attached adapter with that serial number.
 // Reading an open adapter returns the bytes of its .in file in order, from the start at each open,
-// then nothing more; writing appends to <serial>.out. Without the folder no adapter is attached.
+// then nothing more until more is appended to the file; writing appends to <serial>.out. Without
+// the folder no adapter is attached.
 using System;
 using System.IO;
 using System.Linq;
@@ -29,8 +30,7 @@ namespace FTD2XX_NET
         }
 
         private string _serial;
-        private byte[] _input;
-        private int _inputPosition;
+        private FileStream _input;
 
         private static string Folder
         {
@@ -79,8 +79,7 @@ namespace FTD2XX_NET
                 return FtStatus.FtDeviceNotFound;
             }
             _serial = serialnumber;
-            _input = File.ReadAllBytes(Path.Combine(Folder, serialnumber + ".in"));
-            _inputPosition = 0;
+            _input = new FileStream(Path.Combine(Folder, serialnumber + ".in"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             return FtStatus.FtOk;
         }
 
@@ -97,7 +96,7 @@ namespace FTD2XX_NET
 
         public FtStatus GetRxBytesAvailable(ref uint rxQueue)
         {
-            rxQueue = IsOpen ? (uint)(_input.Length - _inputPosition) : 0;
+            rxQueue = IsOpen ? (uint)(_input.Length - _input.Position) : 0;
             return IsOpen ? FtStatus.FtOk : FtStatus.FtDeviceNotOpened;
         }
 
@@ -107,9 +106,7 @@ namespace FTD2XX_NET
             {
                 return FtStatus.FtDeviceNotOpened;
             }
-            numBytesRead = (uint)Math.Min(numBytesToRead, _input.Length - _inputPosition);
-            Array.Copy(_input, _inputPosition, dataBuffer, 0, numBytesRead);
-            _inputPosition += (int)numBytesRead;
+            numBytesRead = (uint)_input.Read(dataBuffer, 0, (int)numBytesToRead);
             return FtStatus.FtOk;
         }
 
@@ -142,6 +139,7 @@ namespace FTD2XX_NET
         public FtStatus Close()
         {
             _serial = null;
+            if (_input != null) _input.Dispose();
             _input = null;
             return FtStatus.FtOk;
         }
