@@ -1,0 +1,64 @@
+using System.Linq;
+using Dalrenex.Backend;
+using Dalrenex.Logic;
+using Dalrenex.Mockery;
+using Dalrenex.Transport;
+using Dalrenex.ViewModels;
+using Xunit;
+
+public class DemoModeTests
+{
+    private static MainVm DemoClass()
+    {
+        Unit.Start();
+        return new MainVm(new Transporter(new DummyDriver(new DummyRecorder()), 24, Di.Resolve<IMetadataProvider>()));
+    }
+
+    [Fact]
+    public void EveryTaskPanelCommandRunsOnTheDemoUnit()
+    {
+        var main = DemoClass();
+        var panel = main.TaskPanelViewModel;
+        panel.PcAudioActivated += () => { };
+        panel.PcAudioDeactivated += () => { };
+        var always = (System.Func<bool>)(() => true);
+        var steps = new (Dalrenex.Commands.DelegateCommand, System.Func<bool>)[]
+        {
+            (panel.CmdReadOne, always), (panel.CmdReadAll, always), (panel.CmdReadTest, always), (panel.CmdReadTest, always),
+            (panel.CmdConvo, always), (panel.CmdRemoveLectorFromConvo, always), (panel.CmdLector, always),
+            (panel.CmdMirrorLectorAudio, () => panel.TeacherAudioMirroringEnabled), (panel.CmdAudioPcLector, () => panel.LectorListeningPanelEnabled),
+            (panel.CmdLector, always), (panel.CmdG2Opts, always), (panel.CmdGroupAdjacent, always), (panel.CmdG3Opts, always),
+            (panel.CmdGroupAlternant, always), (panel.CmdG4Opts, always), (panel.CmdGroupRandom, always), (panel.CmdGroupNext, always),
+            (panel.CmdGroupsTest, () => panel.GroupsTestEnabled), (panel.CmdAudioAGroup1, () => panel.Audio1PanelEnabled),
+            (panel.CmdAudioBGroup2, () => panel.Audio2PanelEnabled), (panel.CmdAudioSwitch, () => panel.AudioSwitchEnabled),
+            (panel.CmdTecharHelp, () => panel.TeacherHelpEnabled), (panel.CmdAudioPlusTeacherGroup1, () => panel.IsJoinTeacherWithAudio1Enabled),
+            (panel.CmdGmOpts, always), (panel.CmdReset, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled),
+            (panel.CmdToggleSelfPcMode, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled), (panel.CmdMasterRecord, () => panel.MasterRecordEnabled)
+        };
+
+        foreach (var step in steps.Where(s => s.Item2()))
+        {
+            step.Item1.Execute();
+        }
+        panel.CmdReset.Execute();
+        panel.CmdLector.Execute();
+
+        Assert.All(main.DeviceCollectionViewModel.DeviceVmCollection.Take(24),
+            d => Assert.True(d.StatusFlags.HasFlag(DeviceStatusFlags.TeacherLink) || d.StatusFlags.HasFlag(DeviceStatusFlags.TeacherWire)));
+    }
+
+    [Fact]
+    public void AMasterRecordingShowsTheStationsAsRecorded()
+    {
+        var main = DemoClass();
+        var stations = main.DeviceCollectionViewModel.DeviceVmCollection;
+        main.TaskPanelViewModel.CmdConvo.Execute();
+        stations[2].ConvoToggleDevice();
+        stations[3].ConvoToggleDevice();
+        main.TaskPanelViewModel.CmdMasterRecord.Execute();
+
+        Assert.True(stations[2].StatusFlags.HasFlag(DeviceStatusFlags.Recording));
+        Assert.True(stations[3].StatusFlags.HasFlag(DeviceStatusFlags.Recording));
+        Assert.False(stations[5].StatusFlags.HasFlag(DeviceStatusFlags.Recording));
+    }
+}
