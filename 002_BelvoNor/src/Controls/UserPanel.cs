@@ -27,6 +27,7 @@ namespace BelvoNor.Controls
         public UserPanel(DeviceVm viewModel, bool smallMode)
         {
             ViewModel = viewModel;
+            BorderStyle = BorderStyle.FixedSingle;
             foreach (var face in new Control[] { _mainLarge, _mainSmall, _volume })
             {
                 face.Location = new Point(0, _nameLabel.Height);
@@ -58,7 +59,7 @@ namespace BelvoNor.Controls
             {
                 _smallSizeMode = value;
                 var face = value ? (Control)_mainSmall : _mainLarge;
-                Size = new Size(face.Width, _nameLabel.Height + face.Height);
+                ClientSize = new Size(face.Width, _nameLabel.Height + face.Height);
                 RefreshState();
             }
         }
