@@ -30,6 +30,18 @@ namespace BelvoNor.ShapeConfig
             _dragged = null;
         }
 
+        /// <summary>
+        /// A point of a control on a station in the board's coordinates.
+        /// </summary>
+        private Point ToBoard(Control control, Point point)
+        {
+            for (; control != _board; control = control.Parent)
+            {
+                point.Offset(control.Location);
+            }
+            return point;
+        }
+
         private void Hook(Control control, UserPanel panel)
         {
             control.MouseDown += (s, e) =>
@@ -37,13 +49,13 @@ namespace BelvoNor.ShapeConfig
                 if (_designMode && e.Button == MouseButtons.Middle)
                 {
                     _dragged = panel;
-                    _grabPoint = _board.PointToClient(control.PointToScreen(e.Location));
+                    _grabPoint = ToBoard(control, e.Location);
                 }
             };
             control.MouseMove += (s, e) =>
             {
                 if (_dragged != panel) return;
-                var point = _board.PointToClient(control.PointToScreen(e.Location));
+                var point = ToBoard(control, e.Location);
                 panel.Location = new Point(panel.Left + point.X - _grabPoint.X, panel.Top + point.Y - _grabPoint.Y);
                 _grabPoint = point;
             };
