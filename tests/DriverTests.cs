@@ -20,8 +20,7 @@ public class DriverTests
             Assert.True(driver.IsConnected);
             Assert.Equal(HardwareType.Version12, driver.Hardware);
             var transporter = new Transporter(driver, 24, Di.Resolve<IMetadataProvider>());
-            Unit.WaitFor(() => Unit.Sent(folder).Count(p => p[0] == 33) == 2);
-            var sent = File.ReadAllBytes(Path.Combine(folder, "OMN001A.out")).Length;
+            var sent = Unit.Settled(folder);
 
             transporter.ToggleLector();
 
@@ -81,8 +80,7 @@ public class DriverTests
             Assert.True(driver.HasFeature(HardwareFeatures.StudentButton));
             var transporter = new Transporter(driver, 24, Di.Resolve<IMetadataProvider>());
             var station = new DeviceVm(transporter.GetDeviceById(5), transporter);
-            Unit.WaitFor(() => Unit.Sent(folder).Count(p => p[0] == 33) >= 2);
-            var sent = File.ReadAllBytes(Path.Combine(folder, "OMN001A.out")).Length;
+            var sent = Unit.Settled(folder);
 
             Append(Path.Combine(folder, "OMN001A.in"), Unit.Frame(0x41, 2, 0x02));
 

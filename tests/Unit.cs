@@ -63,6 +63,21 @@ public static class Unit
         return packets;
     }
 
+    /// <summary>
+    /// The length of what was sent to the control adapter once nothing more comes for a while.
+    /// </summary>
+    public static int Settled(string folder)
+    {
+        var path = Path.Combine(folder, "OMN001A.out");
+        long length = -1;
+        while (!File.Exists(path) || new FileInfo(path).Length != length)
+        {
+            length = File.Exists(path) ? new FileInfo(path).Length : -1;
+            Thread.Sleep(500);
+        }
+        return (int)length;
+    }
+
     public static void WaitFor(Func<bool> condition)
     {
         for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
