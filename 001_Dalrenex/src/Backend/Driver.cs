@@ -23,7 +23,6 @@ namespace Dalrenex.Backend
         private BusReader _busReader;
         private BusInterpreter _interpreter;
         private Timer _monitor;
-        private bool _portConnected;
 
         public Driver()
         {
@@ -57,7 +56,6 @@ namespace Dalrenex.Backend
                 _interpreter.StartInterpreter();
 
                 IsConnected = true;
-                _portConnected = true;
                 _monitor = new Timer(Monitor, null, 1000, 1000);
                 OnConnected();
             }
@@ -116,11 +114,12 @@ namespace Dalrenex.Backend
         /// </summary>
         private void Monitor(object state)
         {
-            if (_portConnected != _engine.IsConnected)
+            var engine = _engine;
+            if (engine == null) return;
+            if (IsConnected != engine.IsConnected)
             {
-                _portConnected = _engine.IsConnected;
-                IsConnected = _portConnected;
-                if (_portConnected) OnConnected();
+                IsConnected = engine.IsConnected;
+                if (IsConnected) OnConnected();
                 else if (Disconnected != null) Disconnected(this, new BackendEventArgs());
             }
             if (Recorder.ActiveRecords.Count > 0 && !Helper.CheckSafeFreeSpace())
