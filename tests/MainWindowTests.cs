@@ -166,6 +166,30 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void TheGroupChooserListsTheGroupsAndFiltersThemByTeacher()
+    {
+        var db = Di.Resolve<Dalrenex.Data.IStudentDataProvider>();
+        var name = Guid.NewGuid().ToString();
+        var group = new Dalrenex.Models.DB.Group { Name = name };
+        db.AddGroup(group);
+        db.AddGroup(new Dalrenex.Models.DB.Group { Name = name + " other" });
+        var teacher = new Dalrenex.Models.DB.Teacher { FirstName = name, LastName = "T" };
+        db.AddTeacher(teacher);
+        db.AddGroupForTeacher(teacher, group);
+
+        var chooser = new DatabaseTest.ChooseGroupForm(24);
+        var groups = All(chooser).OfType<ListBox>().Single();
+        var teachers = All(chooser).OfType<ComboBox>().Single();
+        Assert.Contains(groups.Items.Cast<object>(), g => g.ToString() == name + " other");
+
+        teachers.SelectedItem = teachers.Items.Cast<object>().Single(t => t.ToString() == name + " T");
+
+        Assert.Equal(new[] { name }, groups.Items.Cast<object>().Select(g => g.ToString()));
+        groups.SelectedIndex = 0;
+        Assert.Equal(group, chooser.GetSelectedGroup().GroupObject);
+    }
+
+    [Fact]
     public void TheSettingsFormMovesTheVolumeIndicators()
     {
         var form = new SettingForm(_main.OptionsViewModel);
