@@ -64,7 +64,9 @@ public static class Unit
     }
 
     /// <summary>
-    /// The length of what was sent to the control adapter once nothing more comes for a while.
+    /// The length of what was sent to the control adapter once nothing more comes for a while:
+    /// the transporter's first routing runs on a thread of its own, which must be done before the
+    /// next change (the board state it reads is not guarded).
     /// </summary>
     public static int Settled(string folder)
     {
@@ -73,7 +75,7 @@ public static class Unit
         while (!File.Exists(path) || new FileInfo(path).Length != length)
         {
             length = File.Exists(path) ? new FileInfo(path).Length : -1;
-            Thread.Sleep(500);
+            Thread.Sleep(1500);
         }
         return (int)length;
     }
