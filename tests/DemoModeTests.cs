@@ -17,7 +17,9 @@ public class DemoModeTests
     [Fact]
     public void EveryTaskPanelCommandRunsOnTheDemoUnit()
     {
-        var main = DemoClass();
+        Unit.Start();
+        var transporter = new Transporter(new DummyDriver(new DummyRecorder()), 24, Di.Resolve<IMetadataProvider>());
+        var main = new MainVm(transporter);
         var panel = main.TaskPanelViewModel;
         panel.PcAudioActivated += () => { };
         panel.PcAudioDeactivated += () => { };
@@ -36,9 +38,17 @@ public class DemoModeTests
             (panel.CmdToggleSelfPcMode, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled), (panel.CmdMasterRecord, () => panel.MasterRecordEnabled)
         };
 
+        var stations = Enumerable.Range(0, 24).Select(transporter.GetDeviceById).ToList();
+        var checks = new System.Collections.Generic.Dictionary<Dalrenex.Commands.DelegateCommand, System.Action>
+        {
+            [panel.CmdReadAll] = () => Assert.All(stations, d => Assert.Equal(new[] { d.Id }, d.Receiving.Append(d.Sending).Distinct())),
+            [panel.CmdGroupAlternant] = () => Assert.All(new[] { 0, 8, 16 }, i => Assert.Equal(new[] { 0, 8, 16 }, transporter.GetDeviceById(i).Receiving.OrderBy(c => c)))
+        };
+
         foreach (var step in steps.Where(s => s.Item2()))
         {
             step.Item1.Execute();
+            if (checks.TryGetValue(step.Item1, out var check)) check();
         }
         panel.CmdReset.Execute();
         panel.CmdLector.Execute();

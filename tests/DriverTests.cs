@@ -45,6 +45,7 @@ public class DriverTests
         var bus = Path.Combine(folder, "OMN001B.in");
         using (var driver = new Driver())
         {
+            Di.Resolve<IClassLogic>().SelectedGroup = new Dalrenex.Models.DB.Group { Name = "Class 2B" };
             var transporter = new Transporter(driver, 24, Di.Resolve<IMetadataProvider>());
             transporter.ToggleLector();
             transporter.ToggleMasterRecord();
@@ -64,9 +65,16 @@ public class DriverTests
             Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(wave, 0, 4));
             Assert.Equal(wave.Length - 8, BitConverter.ToInt32(wave, 4));
             var samples = Enumerable.Range(0, BitConverter.ToInt32(wave, 40) / 2).Select(i => BitConverter.ToInt16(wave, 44 + 2 * i)).ToList();
-            Assert.Contains(256, samples.Select(s => (int)s));
-            Assert.Contains(512, samples.Select(s => (int)s));
-            Assert.Contains("IART", System.Text.Encoding.ASCII.GetString(wave));
+            var tags = System.Text.Encoding.ASCII.GetString(wave, 44 + 2 * samples.Count, wave.Length - 44 - 2 * samples.Count);
+            // Each of the three frame ends up to the stop adds a frame of samples; the first frame
+            // carried no voice.
+            Assert.Equal(3 * RecorderBaseV1.SamplesPerVoiceChannel, samples.Count);
+            Assert.Equal(Enumerable.Repeat(new short[] { 256, 512 }, 40).SelectMany(s => s), samples.Skip(40));
+            // Lector records the teacher, who is no student: the tags name the chosen group only.
+            Assert.Matches("(?s)INAM.{4}Class 2B " + DateTime.Now.ToString("yyyy-MM-dd"), tags);
+            Assert.Matches("(?s)IPRD.{4}Class 2B\0", tags);
+            Assert.Matches("(?s)IART.{4}\0", tags);
+            Di.Resolve<IClassLogic>().SelectedGroup = null;
         }
     }
 
@@ -85,7 +93,8 @@ public class DriverTests
             Append(Path.Combine(folder, "OMN001A.in"), Unit.Frame(0x41, 2, 0x02));
 
             Unit.WaitFor(() => station.IsStudentCalling);
-            Unit.WaitFor(() => Unit.Sent(folder, sent).Any(p => p[0] == 32 && p[1] == 3));
+            Unit.WaitFor(() => Unit.Sent(folder, sent).Any(p => p[0] == 32 && p[1] == 3 && p[29] == (byte)LedState.On));
+            Assert.Equal((byte)LedState.Off, Unit.Sent(folder, sent).Last(p => p[0] == 32 && p[1] == 3)[28]);
         }
     }
 
@@ -98,10 +107,17 @@ public class DriverTests
     }
 
     [Fact]
-    public void WithoutAdaptersTheDriverIsNotConnected()
+    public void WithoutAdaptersOrAHardwareTypeTheDriverIsNotConnected()
     {
         Unit.Start();
         Environment.SetEnvironmentVariable("FTD2XX_STUB_DIR", null);
+        using (var driver = new Driver())
+        {
+            Assert.False(driver.IsConnected);
+        }
+
+        Di.Resolve<DeviceStatus>().Hardware = HardwareType.Emulated;
+        Unit.Attach(Unit.Frame(0x43, 5, 0, 2, 0).Concat(Unit.Frame(0x43, 5, 0, 2, 0)).Concat(Unit.Frame(0x42, 7, 0, 0, 0)).ToArray());
         using (var driver = new Driver())
         {
             Assert.False(driver.IsConnected);

@@ -75,8 +75,18 @@ public class MainWindowTests
                 Raise(button, "OnClick", EventArgs.Empty);
             }
         }
-        Raise(All(taskPanel).OfType<ImageButton>().Single(b => b.Name == "modeResetButton"), "OnClick", EventArgs.Empty);
-        Raise(All(taskPanel).OfType<ImageButton>().Single(b => b.Name == "modeLectorButton"), "OnClick", EventArgs.Empty);
+        Action<string> click = name => Raise(All(taskPanel).OfType<ImageButton>().Single(b => b.Name == name), "OnClick", EventArgs.Empty);
+        var stations = _main.DeviceCollectionViewModel.DeviceVmCollection.Take(24).Select(d => d.Device).ToList();
+        click("modeResetButton");
+        click("modeReadAllButton");
+        Assert.All(stations, d => Assert.Equal(new[] { d.Id }, d.Receiving.Append(d.Sending).Distinct()));
+        click("modeGroups2Button");
+        click("groupsAdjacentButton");
+        Assert.Equal(new[] { stations[4].Sending, stations[5].Sending }, stations[4].Receiving.OrderBy(c => c));
+        Assert.Equal(stations[4].Receiving, stations[5].Receiving);
+        Assert.DoesNotContain(stations[6].Sending, stations[5].Receiving);
+        click("modeResetButton");
+        click("modeLectorButton");
 
         Assert.True(_main.DeviceCollectionViewModel.DeviceVmCollection[0].StatusFlags.HasFlag(DeviceStatusFlags.TeacherLink));
         Assert.True(All(taskPanel).OfType<ImageButton>().Single(b => b.Name == "modeLectorButton").Set);
@@ -101,11 +111,20 @@ public class MainWindowTests
         Raise(All(panel).OfType<UserPanelMain>().Single().userPictureBox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         Assert.Equal(1, clicks);
 
-        _main.VolumeConfigMode = true;
-        panel.RefreshState();
+        var form = new Form();
+        form.Controls.Add(_board);
+        form.Show();
         var volume = All(panel).OfType<UserPanelVolumeSmall>().Single();
+        var main = All(panel).OfType<UserPanelMain>().Single();
+        _main.VolumeConfigMode = true;
+        Assert.True(volume.Visible);
+        Assert.False(main.Visible);
         Raise(All(volume).OfType<ImageButton>().Single(b => b.Name == "turnUpButton"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
         Assert.Equal("+1", All(volume).OfType<Label>().Single().Text);
+        _main.VolumeConfigMode = false;
+        Assert.False(volume.Visible);
+        Assert.True(main.Visible);
+        form.Dispose();
     }
 
     [Fact]
@@ -143,6 +162,15 @@ public class MainWindowTests
         layout.ResetClassLayout();
         Assert.NotEqual(moved, panel.Location);
         Assert.Equal(_board.UserPanels[0].Top, panel.Top);
+
+        Raise(label, "OnMouseDown", new MouseEventArgs(MouseButtons.Middle, 1, 5, 5, 0));
+        Raise(label, "OnMouseMove", new MouseEventArgs(MouseButtons.Middle, 0, -2000, -2000, 0));
+        Raise(label, "OnMouseUp", new MouseEventArgs(MouseButtons.Middle, 1, -2000, -2000, 0));
+        Assert.Equal(Point.Empty, panel.Location);
+        layout.DesignModeToggle();
+        panel.Location = home;
+        OrganizeClassLogicFactory.Construct(_board);
+        Assert.Equal(Point.Empty, panel.Location);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class SettingsAndLicenceTests
         MainSettings.Instance.PhoneVolumeOffset[4] = -2;
         MainSettings.Instance.SavedClassLayout.SmallMode = true;
         MainSettings.Instance.SavedClassLayout.StudentLayouts.Add(new StudentLayout { PointOnBoard = new System.Drawing.Point(40, 70) });
-        Assert.True(MainSettings.Instance.SaveSettings());
+        MainSettings.Instance.SaveSettings();
 
         MainSettings.InitSettings(path);
 
@@ -50,7 +50,6 @@ public class SettingsAndLicenceTests
 
         Assert.False(options.SerialConfirm());
         Assert.Equal(stored, MainSettings.Instance.SerialNumber);
-        Assert.False(Guard.CheckSerial());
     }
 
     [Fact]

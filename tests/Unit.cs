@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using Dalrenex.Backend;
 using Dalrenex.Backend.Protocol;
 using Dalrenex.Models;
+using Dalrenex.Transport;
 using Ninject;
 using Xunit;
 
@@ -13,6 +16,9 @@ using Xunit;
 
 /// <summary>
 /// The program's start for tests (Di and the settings), and a unit on the FTDI stand-in's folder.
+/// Under Mono the program's app-data folder is /usr/share/brinoria whatever HOME is, so the paths
+/// (database, logs, recordings) point into a temporary folder, and PathManager's constructor, which
+/// creates the program's folder, is not run.
 /// </summary>
 public static class Unit
 {
@@ -21,7 +27,16 @@ public static class Unit
     public static void Start()
     {
         if (_started) return;
-        Di.InitDi(new StandardKernel());
+        var kernel = new StandardKernel();
+        Di.InitDi(kernel);
+        var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(folder);
+        var paths = (PathManager)FormatterServices.GetUninitializedObject(typeof(PathManager));
+        foreach (var field in new[] { "_brinoriaAppDataPath", "_recorderPath" })
+        {
+            typeof(PathManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(paths, folder);
+        }
+        kernel.Rebind<PathManager>().ToConstant(paths);
         MainSettings.InitSettings(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
         _started = true;
     }

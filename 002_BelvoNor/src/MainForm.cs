@@ -115,7 +115,7 @@ namespace BelvoNor
             ViewModel.taskPanelViewModel.PcAudioActivated += taskPanel_AudioActivating;
             ViewModel.taskPanelViewModel.PcAudioDeactivated += taskPanel_AudioDeactivating;
 
-            _playbackMenu = new PlaybackMenu();
+            _playbackMenu = new PlaybackMenu(this);
             this.lockTaskPanelButton.Set = MainSettings.Instance.SavedClassLayout.TaskPanelDocked;
             this.lockBottomPanelButton.Set = MainSettings.Instance.SavedClassLayout.BottomPanelDocked;
         }

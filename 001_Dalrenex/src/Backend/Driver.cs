@@ -10,7 +10,7 @@ namespace Dalrenex.Backend
 {
     /// <summary>
     /// The driver of the real unit. The constructor connects and never throws: on failure
-    /// IsConnected stays false. Connected, the control adapter carries the board settings and the
+    /// IsConnected stays false, as it does for a unit that does not report its hardware type. Connected, the control adapter carries the board settings and the
     /// audio adapter's bus traffic goes through BusReader and BusInterpreter to the recorder.
     /// </summary>
     public class Driver : IDriver
@@ -32,6 +32,10 @@ namespace Dalrenex.Backend
                 _detector.Connect();
                 Status = _detector.Status;
                 Hardware = Status.Hardware;
+                if (Hardware == HardwareType.Emulated)
+                {
+                    throw new BackendException("The unit did not report its hardware type");
+                }
                 HardwareFeatures = Hardware == HardwareType.Version12
                     ? HardwareFeaturesV12.GetFeatures()
                     : new List<HardwareFeatures> { Backend.HardwareFeatures.StudentButton, Backend.HardwareFeatures.TeacherAudioMirroring, Backend.HardwareFeatures.SelfPcMode };

@@ -12,7 +12,7 @@ using Dalrenex.Protection;
 namespace Dalrenex.Transport {
     public class Transporter {
         private static readonly ILog Log = LogManager.GetLogger(typeof (Transporter));
-        private const string LogFile = "transporter.log";
+        public const string LogFile = "transporter.log";
         public IDriver BackendDriver;
         private readonly IMetadataProvider _metadataProvider;
         private TransporterState _state;

@@ -10,7 +10,7 @@ namespace BelvoNor.Controls
     /// <summary>
     /// One station on the board: its name above a face. The main face (large or small) shows the
     /// picture and the status icons, the volume face the station's volume. A click on any face is
-    /// this panel's Click.
+    /// this panel's Click. The panel refreshes on each change of its view model.
     /// </summary>
     public class UserPanel : UserControl
     {
@@ -40,6 +40,11 @@ namespace BelvoNor.Controls
             _volume.VolumeUpClicked += (s, e) => { ViewModel.CmdVolumeUp.Execute(); RefreshState(); };
             _volume.VolumeDownClicked += (s, e) => { ViewModel.CmdVolumeDown.Execute(); RefreshState(); };
             SmallSizeMode = smallMode;
+            viewModel.PropertyChanged += (s, e) =>
+            {
+                if (InvokeRequired) BeginInvoke(new MethodInvoker(RefreshState));
+                else RefreshState();
+            };
         }
 
         public DeviceVm ViewModel { get; private set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BelvoNor.Controls;
@@ -6,7 +7,7 @@ namespace BelvoNor.ShapeConfig
 {
     /// <summary>
     /// In design mode the stations are dragged on the board with the middle mouse button; out of
-    /// it they stay where they are.
+    /// it they stay where they are. A station stops at the board's top and left edges.
     /// </summary>
     public class DragControl
     {
@@ -56,7 +57,7 @@ namespace BelvoNor.ShapeConfig
             {
                 if (_dragged != panel) return;
                 var point = ToBoard(control, e.Location);
-                panel.Location = new Point(panel.Left + point.X - _grabPoint.X, panel.Top + point.Y - _grabPoint.Y);
+                panel.Location = new Point(Math.Max(0, panel.Left + point.X - _grabPoint.X), Math.Max(0, panel.Top + point.Y - _grabPoint.Y));
                 _grabPoint = point;
             };
             control.MouseUp += (s, e) => _dragged = null;
