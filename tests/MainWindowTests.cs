@@ -174,6 +174,19 @@ public class MainWindowTests
     }
 
     [Fact]
+    public void TheDebugFormListsWhoSendsAndHearsOnEachChannel()
+    {
+        var transporter = new Transporter(new DummyDriver(new DummyRecorder()), 24, Di.Resolve<IMetadataProvider>());
+        transporter.ToggleLector();
+
+        var text = new DebugForm(transporter).Controls.OfType<TextBox>().Single().Text;
+
+        var quiet = string.Concat(Enumerable.Repeat("  |", 32));
+        Assert.Contains("\r\n 5|-1|" + quiet + " R|", text);
+        Assert.Contains("\r\n32|-1|" + quiet + "SR|", text);
+    }
+
+    [Fact]
     public void TheTimerCountsDownTheSetMinutes()
     {
         var clock = new TimerClock { StartValue = 2 };
