@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Dalrenex.Models;
@@ -40,11 +41,7 @@ namespace BelvoNor.Controls
             _volume.VolumeUpClicked += (s, e) => { ViewModel.CmdVolumeUp.Execute(); RefreshState(); };
             _volume.VolumeDownClicked += (s, e) => { ViewModel.CmdVolumeDown.Execute(); RefreshState(); };
             SmallSizeMode = smallMode;
-            viewModel.PropertyChanged += (s, e) =>
-            {
-                if (InvokeRequired) BeginInvoke(new MethodInvoker(RefreshState));
-                else RefreshState();
-            };
+            viewModel.PropertyChanged += viewModel_PropertyChanged;
         }
 
         public DeviceVm ViewModel { get; private set; }
@@ -75,6 +72,21 @@ namespace BelvoNor.Controls
         public bool ClassLayoutDesignMode
         {
             set { _designMode = value; RefreshState(); }
+        }
+
+        /// <summary>
+        /// Changes may arrive off the UI thread; a disposed panel no longer listens.
+        /// </summary>
+        private void viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (InvokeRequired) BeginInvoke(new MethodInvoker(RefreshState));
+            else RefreshState();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            ViewModel.PropertyChanged -= viewModel_PropertyChanged;
+            base.Dispose(disposing);
         }
 
         private void face_Clicked(object sender, MouseEventArgs e)
