@@ -10,8 +10,9 @@ namespace Dalrenex.Backend
 {
     /// <summary>
     /// The driver of the real unit. The constructor connects and never throws: on failure
-    /// IsConnected stays false, as it does for a unit that does not report its hardware type. Connected, the control adapter carries the board settings and the
-    /// audio adapter's bus traffic goes through BusReader and BusInterpreter to the recorder.
+    /// IsConnected stays false, as it does for a unit that does not report its hardware type.
+    /// Connected, the control adapter carries the board settings and the audio adapter's bus
+    /// traffic goes through BusReader and BusInterpreter to the recorder.
     /// </summary>
     public class Driver : IDriver
     {
