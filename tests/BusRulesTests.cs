@@ -46,6 +46,26 @@ public class BusRulesTests
     }
 
     [Fact]
+    public void ARecordingStoppedBeforeItsFirstFrameEndsEvenWhenTheSameSetWasRecordedBefore()
+    {
+        Unit.Start();
+        var folder = Path.GetTempPath();
+        var recorder = new RecorderV1(null);
+        var teacher = new HashSet<int> { 24 };
+        recorder.StartRecording(teacher, System.Guid.NewGuid().ToString(), folder, 0, new RecordMetadata());
+        recorder.FrameCompleated(0);
+        recorder.StopRecording(teacher, 10);
+        recorder.FrameCompleated(10);
+
+        recorder.StartRecording(teacher, System.Guid.NewGuid().ToString(), folder, 20, new RecordMetadata());
+        recorder.StopRecording(teacher, 20);
+        recorder.FrameCompleated(20);
+        recorder.FrameCompleated(30);
+
+        Assert.All(recorder.Records, r => Assert.Equal(RecordItemStatus.Finished, r.Status));
+    }
+
+    [Fact]
     public void AnUnreadableSettingsFileGivesTheDefaults()
     {
         var path = Path.GetTempFileName();

@@ -24,9 +24,10 @@ public class DriverTests
 
             transporter.ToggleLector();
 
-            Unit.WaitFor(() => Unit.Sent(folder, sent).Any(p => p[0] == 33));
+            // Lector changes the mixers of more than three boards, so the change closes muted.
+            Unit.WaitFor(() => Unit.Sent(folder, sent).Any(p => p[0] == 34));
             var boards = Unit.Sent(folder, sent);
-            Assert.Equal(33, boards.Last()[0]);
+            Assert.Equal(new byte[] { 34, 1 }, boards.Last());
             Assert.All(boards.Take(boards.Count - 1), p => Assert.Equal(32, p[0]));
             var teacher = boards.Single(p => p[0] == 32 && p[1] == 13).Skip(1).ToArray();
             Assert.Equal(25, teacher[8]);

@@ -171,6 +171,9 @@ public class MainWindowTests
         panel.Location = home;
         OrganizeClassLogicFactory.Construct(_board);
         Assert.Equal(Point.Empty, panel.Location);
+
+        MainSettings.Instance.SavedClassLayout = new ClassLayout();
+        OrganizeClassLogicFactory.Construct(new UserBoard());
     }
 
     [Fact]

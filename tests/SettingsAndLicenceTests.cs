@@ -17,6 +17,8 @@ public class SettingsAndLicenceTests
         Unit.Start();
         var path = Path.GetTempFileName();
         File.Delete(path);
+        MainSettings.InitSettings(Path.Combine(path, "settings.xml"));
+        Assert.False(MainSettings.Instance.SaveSettings());
         MainSettings.InitSettings(path);
         MainSettings.Instance.MasterVolume = 3;
         MainSettings.Instance.TimerSetup = 25;

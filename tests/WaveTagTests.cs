@@ -17,7 +17,7 @@ public class WaveTagTests
         Assert.Equal(44 + 8, before.Length);
         Assert.Equal(before.Length - 8, System.BitConverter.ToInt32(before, 4));
 
-        new WaveTagEditor().UpdateWaveFileWithInfo(path, new WaveTagInfo { Title = "Łódź", Album = "Class 2", Author = "Ann" });
+        new WaveTagEditor().UpdateWaveFileWithInfo(path, new WaveTagInfo { Title = "Łódź", Album = "Class 2 " + new string('B', 62), Author = "Ann" });
 
         var after = File.ReadAllBytes(path);
         Assert.Equal(after.Length - 8, System.BitConverter.ToInt32(after, 4));
@@ -33,7 +33,8 @@ public class WaveTagTests
         Assert.True(id3 > 0);
         var frames = text.Substring(id3);
         Assert.Contains("TIT2", frames);
-        Assert.Contains("TALB", frames);
+        // 2 x (BOM, 70 letters, terminator) + the encoding byte = 145, a plain 2.3 frame size.
+        Assert.Contains("TALB\0\0\0\x91", frames);
         Assert.Contains("TPE1", frames);
         Assert.Contains(Encoding.GetEncoding(28591).GetString(Encoding.Unicode.GetBytes("Lodz")), frames);
     }

@@ -336,16 +336,19 @@ namespace BelvoNor
         }
 
         /// <summary>
-        /// A new TopMost form is passed as owner so the box appears above other windows at startup.
+        /// A new TopMost form is passed as owner so the box appears above other windows at startup;
+        /// it is disposed once the box closes.
         /// </summary>
         void OnDemoMode()
         {
-            MessageBox.Show(new Form() { TopMost = true }, LangManager.GetText("txtNoDevice"), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            using (var owner = new Form() { TopMost = true })
+                MessageBox.Show(owner, LangManager.GetText("txtNoDevice"), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         void OnWrongSerial()
         {
-            MessageBox.Show(new Form() { TopMost = true }, LangManager.GetText("txtNoLicenseKey"), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            using (var owner = new Form() { TopMost = true })
+                MessageBox.Show(owner, LangManager.GetText("txtNoLicenseKey"), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Information);
             settingsButton_Click(this, new EventArgs());
         }
 
@@ -365,7 +368,8 @@ namespace BelvoNor
                 }
                 message += Environment.NewLine + LangManager.GetText("txtNotAllDevicesDiscovered2");
 
-                MessageBox.Show(new Form() { TopMost = true }, message.ToString(), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                using (var owner = new Form() { TopMost = true })
+                    MessageBox.Show(owner, message.ToString(), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             _transporter.BackendDriver.Disconnected += BackendDriver_Disconnected;

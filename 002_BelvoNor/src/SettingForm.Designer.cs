@@ -629,7 +629,7 @@ namespace BelvoNor
             // 
             // pictureBox3
             // 
-            this.pictureBox3.Image = (Image)ButtonImages.aux1;
+            this.pictureBox3.Image = (Image)ButtonImages.aux3;
             this.pictureBox3.Location = new System.Drawing.Point(22, 352);
             this.pictureBox3.Name = "pictureBox3";
             this.pictureBox3.Size = new System.Drawing.Size(60, 60);
@@ -638,7 +638,7 @@ namespace BelvoNor
             // 
             // pictureBox2
             // 
-            this.pictureBox2.Image = (Image)ButtonImages.aux3;
+            this.pictureBox2.Image = (Image)ButtonImages.aux1;
             this.pictureBox2.Location = new System.Drawing.Point(22, 148);
             this.pictureBox2.Name = "pictureBox2";
             this.pictureBox2.Size = new System.Drawing.Size(60, 60);

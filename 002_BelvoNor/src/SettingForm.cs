@@ -47,6 +47,8 @@ namespace BelvoNor
             studentMicVolumeIndicator.MaxValue = _viewModel.BndMaxMicInputVolume;
             teacherMicVolumeIndicator.MaxValue = _viewModel.BndMaxMicInputVolume;
             RefreshState();
+            // Only here and on confirm, so a typed timer value survives other changes until then.
+            timerComboBox.Text = _viewModel.BndTimerValue;
         }
 
         void viewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -69,7 +71,6 @@ namespace BelvoNor
             teacherMicVolumeIndicator.Value = _viewModel.BndTeacherMicInputVolume;
             teacherMicWireless.Checked = _viewModel.BndWirelessTeacher;
             serialTextBox.Text = _viewModel.BndSerialNumber;
-            timerComboBox.Text = _viewModel.BndTimerValue;
         }
         #endregion
         #region settings handlers
@@ -127,6 +128,7 @@ namespace BelvoNor
             // ShowDialog blocks here until the info dialog is closed.
             _infoForm.ShowDialog();
             _infoForm.Focus();
+            _infoForm.Dispose();
         }
 
         #endregion

@@ -141,10 +141,10 @@ namespace BelvoNor
                 // created.
                 if (!this.Created) { return; }
 
-                Graphics g = CreateGraphics();
-                var activeBar = new SolidBrush(this.ActiveBarColor);
-                var inActiveBar = new SolidBrush(this.InActiveBarColor);
-                var zeroBar = new SolidBrush(this.ZeroBarColor);
+                using Graphics g = CreateGraphics();
+                using var activeBar = new SolidBrush(this.ActiveBarColor);
+                using var inActiveBar = new SolidBrush(this.InActiveBarColor);
+                using var zeroBar = new SolidBrush(this.ZeroBarColor);
 
                 if (this.MinValue == 0)
                 {
@@ -211,8 +211,8 @@ namespace BelvoNor
         private void VolumeIndicator_Resize(object sender, EventArgs e)
         {
             // Clears first, since bars drawn at the previous size would otherwise stay visible.
-            Graphics g = CreateGraphics();
-            g.Clear(this.BackColor);
+            using (Graphics g = CreateGraphics())
+                g.Clear(this.BackColor);
             this.Repaint(true);
         }
     }

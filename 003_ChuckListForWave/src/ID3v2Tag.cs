@@ -78,8 +78,9 @@ namespace ChuckListForWave
         private byte[] GetId3v2Subframe(String frameId, String content)
         {
             byte[] contentArr = Encoding.Unicode.GetBytes("\ufeff" + content + '\0');
-            // The frame size adds 1 for the 0x01 encoding byte (UTF-16 with BOM).
-            byte[] idAndHeader = StringToByte(string.Concat(frameId, ByteToString(GetSizeInId3v2Convention(contentArr.Length + 1)), '\0', '\0', '\x01'));
+            // The frame size adds 1 for the 0x01 encoding byte (UTF-16 with BOM). Version 2.3 writes
+            // it as a plain big-endian integer; only the tag header's size uses seven bits a byte.
+            byte[] idAndHeader = StringToByte(string.Concat(frameId, ByteToString(BitConverter.GetBytes(contentArr.Length + 1).Reverse().ToArray()), '\0', '\0', '\x01'));
 
             return idAndHeader.Concat(contentArr).ToArray();
         }

@@ -49,7 +49,9 @@ namespace Dalrenex.Backend
                 // The read loop never exits on its own, so aborting the thread is the only way it
                 // ends before the process exits.
                 _interpreterThread.Abort();
+                _interpreterThread.Join();
                 _interpreterThread = null;
+                Br.Close();
             }
         }
 

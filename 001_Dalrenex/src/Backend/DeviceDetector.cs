@@ -41,6 +41,7 @@ namespace Dalrenex.Backend
                 // The handler is attached before the port opens and before any request is sent, so
                 // no early reply goes unseen.
                 _engine.PacketReceived += engine_PacketReceived;
+                _receivedPackets = 0;
                 _port.Open(ControlDevice, Properties.Settings.Default.controlBaudrate, true);
                 _engine.SendRequestPacket((byte) Protocol.ApPacketType.SoftwareVersionRequestPacket);
                 _engine.SendRequestPacket((byte) Protocol.ApPacketType.PresentDevicesRequest);

@@ -111,7 +111,7 @@ namespace Dalrenex.Backend
             {
                 if (Char.IsControl(c))
                 {
-                    var ba = System.Text.Encoding.ASCII.GetBytes(new[] { c });
+                    var ba = new[] { (byte)c };
                     // Each control character becomes a hex escape; for example, a tab becomes
                     // "\x09".
                     newString += string.Format("\\x{0:X2}", ba[0]);

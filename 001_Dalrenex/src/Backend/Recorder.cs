@@ -63,7 +63,10 @@ namespace Dalrenex.Backend
             // GetChannelType throws for a mixed voice/audio set, so such a set is never added.
             var record = new RecorderItem(filePath, channels, GetChannelType(channels), _recorderSettings, metadata);
             record.StartPosition = position;
-            Records.Add(record);
+            lock (_records)
+            {
+                Records.Add(record);
+            }
             _log.Info(string.Format("Started recording of file {0}, position: {1}", filePath, record.StartPosition));
         }
 
@@ -90,7 +93,8 @@ namespace Dalrenex.Backend
 
         public void StopRecording(HashSet<int> channels, long position)
         {
-            var record = Records.FirstOrDefault(x => x.ActiveChannels.SequenceEqual(channels));
+            // The newest record of the set is the one that can still be running.
+            var record = Records.LastOrDefault(x => x.ActiveChannels.SequenceEqual(channels));
 
             if (record == null)
             {
@@ -450,9 +454,8 @@ namespace Dalrenex.Backend
         private void StartRecording()
         {
             _started = true;
-            // Clears any earlier stop position, so the item runs until a stop is set after this
-            // point.
-            StopPosition = -1;
+            // A stop position set before the start is kept, so the item stops at the next frame
+            // that reaches it.
             RecorderEngine = new RecorderStreamer(FilePath, _sampling);
             _log.DebugFormat("Started recording of {0}", FilePath);
             Status = RecordItemStatus.Running;

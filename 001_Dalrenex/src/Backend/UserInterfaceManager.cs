@@ -19,6 +19,7 @@ namespace Dalrenex.Backend
         readonly List<LedState> _ledStateList;
         readonly List<Boolean> _buttonStateList;
         static UserInterfaceManager _instance;
+        static readonly object _instanceLock = new object();
         readonly object _lockObject = new object();
        
         UserInterfaceManager()
@@ -70,14 +71,13 @@ namespace Dalrenex.Backend
                 return;
             }
 
-            // An unchanged state returns early, so no event fires.
-            if (_buttonStateList[deviceId] == buttonActive)
-            {
-                return;
-            }
-
             lock (_lockObject)
             {
+                // An unchanged state returns early, so no event fires.
+                if (_buttonStateList[deviceId] == buttonActive)
+                {
+                    return;
+                }
                 _buttonStateList[deviceId] = buttonActive;
             }
             // Raised outside the lock, so handlers can call back into this manager.
@@ -170,11 +170,14 @@ namespace Dalrenex.Backend
             {
                 // Created on first access. The constructor is private, so this is the only way to
                 // obtain an instance.
-                if (_instance == null)
+                lock (_instanceLock)
                 {
-                    _instance = new UserInterfaceManager();
+                    if (_instance == null)
+                    {
+                        _instance = new UserInterfaceManager();
+                    }
+                    return _instance;
                 }
-                return _instance;
             }
         }
     }

@@ -10,8 +10,12 @@ namespace Dalrenex.Commands
     /// </summary>
     public class CommandReference : Freezable, ICommand
     {
+        // Held here, since commands may keep their handlers only as weak references.
+        private readonly EventHandler _commandCanExecuteChanged;
+
         public CommandReference()
         {
+            _commandCanExecuteChanged = OnCommandCanExecuteChanged;
         }
 
         public static readonly DependencyProperty CommandProperty =
@@ -45,8 +49,8 @@ namespace Dalrenex.Commands
         }
 
         /// <summary>
-        /// Hands the CanExecuteChanged handlers registered at this moment from the old command to
-        /// the new one, so bound controls follow the current command.
+        /// Forwards the current command's CanExecuteChanged to the handlers registered here, so
+        /// controls bound before or after the command was set follow it.
         /// </summary>
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -55,10 +59,16 @@ namespace Dalrenex.Commands
             var newCommand = e.NewValue as ICommand;
 
             if (oldCommand != null)
-                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= commandReference._commandCanExecuteChanged;
 
             if (newCommand != null)
-                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+                newCommand.CanExecuteChanged += commandReference._commandCanExecuteChanged;
+        }
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            if (CanExecuteChanged != null)
+                CanExecuteChanged(this, e);
         }
         protected override Freezable CreateInstanceCore()
         {

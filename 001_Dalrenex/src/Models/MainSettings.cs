@@ -128,6 +128,7 @@ namespace Dalrenex.Models
             catch (Exception e)
             {
                 Log.Error("Cannot save layout", e);
+                throw;
             }
         }
 

@@ -206,7 +206,7 @@ namespace Dalrenex.Transport
         public void ClearStudentSendingAndReceiving()
         {
             Sending = -1;
-            for (int i = 0; i <= MaxStudentDevices; i++)
+            for (int i = 0; i < MaxStudentDevices; i++)
             {
                 DelReceiving(i);
             }

@@ -294,10 +294,14 @@ namespace Dalrenex.Transport {
             ManualCounter = count;
 
             // Modes with an enum value of 100 or more are not sent to the driver. The driver call
-            // runs on its own thread and is not awaited, so Dump and ModeChanged run while the
-            // driver may still be reading DeviceCollection.
+            // runs on its own thread and is not awaited; it gets a copy of the devices, so later
+            // changes do not reach it mid-send.
             if (!IsInManualMode()) {
-                var thread = new Thread(SendToDriver);
+                var devices = DeviceCollection.Select(x => new Device(x)).ToList();
+                var volume = _volume;
+                var mute = Mute;
+                var serial = Interlocked.Increment(ref _driverStateSerial);
+                var thread = new Thread(() => SendToDriver(devices, volume, mute, serial));
                 thread.Start();
             }
             Dump();
@@ -306,9 +310,22 @@ namespace Dalrenex.Transport {
             Log.Debug("transporter mode changed");
         }
 
-        private void SendToDriver()
+        private readonly object _driverStateLock = new object();
+        private int _driverStateSerial;
+        private int _driverStateSent;
+
+        /// <summary>
+        /// A state that a newer one has already overtaken is not sent, so the driver ends on the
+        /// latest routing whatever order the threads run in.
+        /// </summary>
+        private void SendToDriver(List<Device> devices, int volume, bool mute, int serial)
         {
-            BackendDriver.ChangeState(DeviceCollection, _volume, Mute);
+            lock (_driverStateLock)
+            {
+                if (serial < _driverStateSent) return;
+                _driverStateSent = serial;
+                BackendDriver.ChangeState(devices, volume, mute);
+            }
         }
 
         /// <summary>
@@ -1825,8 +1842,10 @@ namespace Dalrenex.Transport {
 
             //size4, rem 1 && main 1
             if (count == 4 && returnValue.Count == 1 && rem == 1) {
-                returnValue[0] = returnValue[0] - 3;
+                // 5 devices in fours: 4 becomes 3, then a 2 is added.
+                returnValue[0] = returnValue[0] - 1;
                 returnValue.Add(2); 
+                return returnValue;
             }
 
             //size4, group fixed {+2,+2,-1,-1} and rem 1

@@ -34,6 +34,7 @@ namespace Dalrenex.Transport
             JoinTeacherWithAudio2 = t.JoinTeacherWithAudio2;
             GroupSize = t.GroupSize;
             DeviceMode = t.DeviceMode;
+            ManualCounter = t.ManualCounter;
         }
     }
 }

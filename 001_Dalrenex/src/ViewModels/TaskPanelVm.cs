@@ -951,13 +951,13 @@ namespace Dalrenex.ViewModels
         #region refresh logic
 
         /// <summary>
-        /// Bindings are raised first, then the sub-panel is chosen. LayoutStateChanged is raised
-        /// last, so its handlers read the final VisibleSubTaskPanel.
+        /// The sub-panel is chosen first, so the bindings raised next read it. LayoutStateChanged is
+        /// raised last, so its handlers read the final VisibleSubTaskPanel.
         /// </summary>
         public void Refresh()
         {
-            UpdateBindings();
             UpdateSubTaskPanel();
+            UpdateBindings();
             OnLayoutChanged(new EventArgs());
         }
 
@@ -1026,7 +1026,7 @@ namespace Dalrenex.ViewModels
         private void UpdateBindings()
         {
             OnPropertyChanged("DeviceMode");
-            OnPropertyChanged("ReadingOptionsVisibility");
+            OnPropertyChanged("ReadingAllOptionsVisibility");
             OnPropertyChanged("GroupOptionsVisibility");
             OnPropertyChanged("ListenAChecked");
             OnPropertyChanged("ListenBChecked");
@@ -1082,11 +1082,11 @@ namespace Dalrenex.ViewModels
             {
                 if (activeNow)
                 {
-                    PcAudioActivated();
+                    PcAudioActivated?.Invoke();
                 }
                 else
                 {
-                    PcAudioDeactivated();
+                    PcAudioDeactivated?.Invoke();
                 }
                 // Stored only after the event has been raised. If a handler throws, the old state
                 // remains and the next mode change tries again.

@@ -179,6 +179,7 @@ namespace DatabaseTest
 		{
 			var form = new ManageGroupForm(g, _devices);
 			form.ShowDialog(this);
+			form.Dispose();
 			RefreshView();
 		}
 
@@ -289,6 +290,7 @@ namespace DatabaseTest
 			}
 			var form = new ManageTeacherForm(_teacher);
 			var result = form.ShowDialog(this);
+			form.Dispose();
 			if (result == DialogResult.OK)
 			{
 				RefreshView();

@@ -113,8 +113,8 @@ namespace BelvoNor.ShapeConfig
 		{
 			var cl = MainSettings.Instance.SavedClassLayout;
 			// Saved positions are matched to panels by index, so a count mismatch discards the
-			// whole saved layout.
-			if (cl.StudentLayouts.Count != _userBoard.UserPanels.Count) return;
+			// whole saved layout. An empty layout has nothing to place.
+			if (cl.StudentLayouts.Count != _userBoard.UserPanels.Count || cl.StudentLayouts.Count == 0) return;
 
 			var minx = cl.StudentLayouts.Min(x => x.PointOnBoard.X);
 			var miny = cl.StudentLayouts.Min(x => x.PointOnBoard.Y);

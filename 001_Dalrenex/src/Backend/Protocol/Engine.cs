@@ -18,10 +18,10 @@ namespace Dalrenex.Backend.Protocol
         public Engine(ICommunicationPort port)
         {
             _port = port;
-            // Set in the constructor, so data that arrives before anyone subscribes is decoded and
-            // dropped.
-            _port.Handler = PortDataReceivedHandler;
             Protocol = new ApProtocol(ApPacketReceived, ErrorIndicator, true);
+            // Set in the constructor after the protocol, so data that arrives before anyone
+            // subscribes is decoded and dropped.
+            _port.Handler = PortDataReceivedHandler;
         }
     
         private void PortDataReceivedHandler(byte[] array, uint size)

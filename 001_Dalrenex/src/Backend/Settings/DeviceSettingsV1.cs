@@ -113,7 +113,7 @@ namespace Dalrenex.Backend.Settings
 
             if (devicesCountToRefreshMixer > 3)
             {
-                SendSettingsToBoards(boardsToRefreshSettings, false);
+                SendSettingsToBoards(boardsToRefreshSettings, true);
             }
             else
             {

@@ -119,7 +119,7 @@ namespace Dalrenex.Backend.Settings
             if (boardCount == 0)
                 return true;
             if (mixerCount > 3)
-                SendSettingsToBoards(boardsToUpdate, false);
+                SendSettingsToBoards(boardsToUpdate, true);
             else
                 SendSettingsToBoards(boardsToUpdate, false);
             return true;
