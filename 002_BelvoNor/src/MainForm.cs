@@ -498,6 +498,7 @@ namespace BelvoNor
                     panel.RefreshState();
                 }
             }
+            selectFrm.Dispose();
         }
 
         /// <summary>
@@ -601,6 +602,7 @@ namespace BelvoNor
         {
             var d = new DebugForm(_transporter);
             d.ShowDialog();
+            d.Dispose();
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)
