@@ -9,14 +9,14 @@ namespace ChuckListForWave
         /// <summary>
         /// Converts the given Unicode string to a regular string without diacritic marks.
         /// </summary>
-        /// <param name="input">The Unicode unput.</param>
+        /// <param name="input">The Unicode input.</param>
         /// <returns>The string without diacritic marks.</returns>
         public static String ConvertToStringWithoutDiacritics(String input)
         {
             //change distinguishing diacritic marks 'ł' and 'Ł'
             input = input.Replace('ł', 'l').Replace('Ł', 'L');
 
-            //normalize and filter out the other uniode marks
+            //normalize and filter out the other unicode marks
             String normalizedString = input.Normalize(NormalizationForm.FormD);
             StringBuilder stringBuilder = new StringBuilder();
 

@@ -16,7 +16,7 @@ namespace ChuckListForWave
         {
         }
 
-        protected sealed override int CountTableTagsLenght(Dictionary<string, string> infoTags)
+        protected sealed override int CountTableTagsLength(Dictionary<string, string> infoTags)
         {
             int res = 0;
 
@@ -43,7 +43,7 @@ namespace ChuckListForWave
             byte[] buffer = new byte[TableTagsLength];
             byte[] subchunk;
 
-            //put the begining
+            //put the beginning
             subchunk = GetId3v2Header(TableTagsLength);
             subchunk.CopyTo(buffer, position);
             position += subchunk.Length;

@@ -15,7 +15,7 @@ namespace ChuckListForWave
         {
         }
 
-        protected sealed override int CountTableTagsLenght(Dictionary<string, string> infoTags)
+        protected sealed override int CountTableTagsLength(Dictionary<string, string> infoTags)
         {
             int res = 0;
 
@@ -41,7 +41,7 @@ namespace ChuckListForWave
             byte[] buffer = new byte[TableTagsLength];
             byte[] subchunk;
 
-            //put the begining
+            //put the beginning
             subchunk = GetSubchunk("LIST", "INFO");
             subchunk.CopyTo(buffer, position);
             // GetSubchunk returns 14 bytes ("INFO" plus two nulls); advancing only 12 lets the

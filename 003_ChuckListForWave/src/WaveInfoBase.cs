@@ -25,7 +25,7 @@ namespace ChuckListForWave
         public int TableTagsLength { get { return tableTagsLength; } }
         protected Dictionary<String, String> Tags { get { return tags; } }
 
-        protected abstract int CountTableTagsLenght(Dictionary<String, String> infoTags);
+        protected abstract int CountTableTagsLength(Dictionary<String, String> infoTags);
         public abstract byte[] GetInfoTagsFrame();
 
         public WaveInfoBase(Dictionary<TagsList, String> converter)
@@ -87,7 +87,7 @@ namespace ChuckListForWave
                 this.tags.Add(converter[item.Key], item.Value);
             }
 
-            this.tableTagsLength = CountTableTagsLenght(this.tags);
+            this.tableTagsLength = CountTableTagsLength(this.tags);
         }
 
         public virtual void WriteToWaveFile(String fileName)
@@ -111,7 +111,7 @@ namespace ChuckListForWave
                 fileStream.Seek(4, SeekOrigin.Begin);
                 fileStream.Write(buffer, 0, 4);
 
-                //append new chunk with iformation
+                //append new chunk with information
                 fileStream.Seek(0, SeekOrigin.End);
                 // Appends after any block written by an earlier writer.
                 fileStream.Write(GetInfoTagsFrame(), 0, TableTagsLength);

@@ -10,10 +10,10 @@ namespace ChuckListForWave
         /// call.
         /// </summary>
         static WaveTagEditor _default;
-        IWaveTagFile[] tabTagsWriters;
+        IWaveTagFile[] tagWriters;
 
         /// <summary>
-        /// Gets th default <see cref="WaveTagEditor"/>.
+        /// Gets the default <see cref="WaveTagEditor"/>.
         /// </summary>
         /// <value>The default <see cref="WaveTagEditor"/>.</value>
         public static WaveTagEditor Default
@@ -31,7 +31,7 @@ namespace ChuckListForWave
 
         public WaveTagEditor()
         {
-            tabTagsWriters = new IWaveTagFile[] { new ListChunk(), new ID3v2Tag() };
+            tagWriters = new IWaveTagFile[] { new ListChunk(), new ID3v2Tag() };
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace ChuckListForWave
                 {TagsList.Author, DialectConversion.ConvertToStringWithoutDiacritics(info.Author)}
             };
 
-            foreach(var tag in tabTagsWriters)
+            foreach(var tag in tagWriters)
             {
                 // Each writer raises the RIFF size by its own length and appends its block, so the
                 // file grows by both blocks in list order.
