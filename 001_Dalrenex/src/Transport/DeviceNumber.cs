@@ -1,8 +1,3 @@
-using Dalrenex.Backend;
-using Dalrenex.Models;
-using Dalrenex.Protection;
-using log4net;
-
 namespace Dalrenex.Transport
 {
     /// <summary>

@@ -1,10 +1,4 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using System.Windows.Controls;
-using Dalrenex.Backend;
-using Dalrenex.Commands;
-using Dalrenex.Models;
-using Dalrenex.Transport;
 
 namespace Dalrenex.ViewModels
 {
