@@ -14,7 +14,7 @@ public class BusRulesTests
     {
         Assert.Equal(new[] { -1, 0, 23, -1, 24, 25, 28, -1 }, new[] { -1, 0, 23, 24, 32, 33, 36, 37 }.Select(c => c.TranslateChannelToVersion1()));
         Assert.Equal(new[] { -1, 23, -1, 24, -1, 25, 28 }, new[] { -1, 23, 31, 32, 33, 34, 37 }.Select(d => d.TranslateDeviceIdToVersion1()));
-        Assert.Equal(new[] { 3, 24 }, ChannelTranslator.TranslateChannlesToVersion1(new HashSet<int> { -1, 3, 32 }).OrderBy(c => c));
+        Assert.Equal(new[] { 3, 24 }, ChannelTranslator.TranslateChannelsToVersion1(new HashSet<int> { -1, 3, 32 }).OrderBy(c => c));
     }
 
     [Fact]
@@ -39,7 +39,7 @@ public class BusRulesTests
             (e, p, n, d) => errors.Add(e));
         var reader = new BinaryReader(new MemoryStream(bytes));
 
-        Assert.Throws<EndOfStreamException>(() => { for (int i = 0; i < 10; i++) rs485.ReadPacketFormStream(reader); });
+        Assert.Throws<EndOfStreamException>(() => { for (int i = 0; i < 10; i++) rs485.ReadPacketFromStream(reader); });
 
         Assert.Equal(new[] { ProtocolError.CrcError, ProtocolError.RawDataMissing }, errors.ToArray());
         Assert.Equal(new byte[] { 0x30, 0x20 }, packets.ToArray());
@@ -53,14 +53,14 @@ public class BusRulesTests
         var recorder = new RecorderV1(null);
         var teacher = new HashSet<int> { 24 };
         recorder.StartRecording(teacher, System.Guid.NewGuid().ToString(), folder, 0, new RecordMetadata());
-        recorder.FrameCompleated(0);
+        recorder.FrameCompleted(0);
         recorder.StopRecording(teacher, 10);
-        recorder.FrameCompleated(10);
+        recorder.FrameCompleted(10);
 
         recorder.StartRecording(teacher, System.Guid.NewGuid().ToString(), folder, 20, new RecordMetadata());
         recorder.StopRecording(teacher, 20);
-        recorder.FrameCompleated(20);
-        recorder.FrameCompleated(30);
+        recorder.FrameCompleted(20);
+        recorder.FrameCompleted(30);
 
         Assert.All(recorder.Records, r => Assert.Equal(RecordItemStatus.Finished, r.Status));
     }

@@ -33,7 +33,7 @@ public class DemoModeTests
             (panel.CmdGroupAlternant, always), (panel.CmdG4Opts, always), (panel.CmdGroupRandom, always), (panel.CmdGroupNext, always),
             (panel.CmdGroupsTest, () => panel.GroupsTestEnabled), (panel.CmdAudioAGroup1, () => panel.Audio1PanelEnabled),
             (panel.CmdAudioBGroup2, () => panel.Audio2PanelEnabled), (panel.CmdAudioSwitch, () => panel.AudioSwitchEnabled),
-            (panel.CmdTecharHelp, () => panel.TeacherHelpEnabled), (panel.CmdAudioPlusTeacherGroup1, () => panel.IsJoinTeacherWithAudio1Enabled),
+            (panel.CmdTeacherHelp, () => panel.TeacherHelpEnabled), (panel.CmdAudioPlusTeacherGroup1, () => panel.IsJoinTeacherWithAudio1Enabled),
             (panel.CmdGmOpts, always), (panel.CmdReset, always), (panel.CmdAudioPcLector, () => panel.LectorListeningPanelEnabled),
             (panel.CmdAudioPcLector, () => panel.LectorListeningPanelEnabled), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled),
             (panel.CmdToggleSelfPcMode, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled), (panel.CmdMasterRecord, () => panel.MasterRecordEnabled)

@@ -336,7 +336,7 @@ namespace BelvoNor
             }
             else if (sender == lectorHelpButton)
             {
-                ViewModel.CmdTecharHelp.Execute();
+                ViewModel.CmdTeacherHelp.Execute();
             }
             else
                 throw new NotImplementedException("sender not implemented");

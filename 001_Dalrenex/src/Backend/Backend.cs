@@ -23,7 +23,7 @@ namespace Dalrenex.Backend
 
     public delegate void BackendEventHandler(object sender, BackendEventArgs e);
 
-    public delegate void DataRecivedHandler(byte[] data, uint size);
+    public delegate void DataReceivedHandler(byte[] data, uint size);
 
     /// <summary>
     /// Values are set explicitly, so reordering the members leaves their numbers unchanged.

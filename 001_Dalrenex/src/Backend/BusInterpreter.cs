@@ -80,7 +80,7 @@ namespace Dalrenex.Backend
 
         protected virtual void RunInterpreter()
         {
-            _interpreterThread = new System.Threading.Thread(InterpreterProces)
+            _interpreterThread = new System.Threading.Thread(InterpreterProcess)
             {
                 Name = "protocolInterpreter",
                 IsBackground = true
@@ -89,7 +89,7 @@ namespace Dalrenex.Backend
 
         }
 
-        protected virtual void InterpreterProces()
+        protected virtual void InterpreterProcess()
         {
             // Runs until the thread is aborted. Reaching the end of the file only pauses the loop.
             while (true)
@@ -99,7 +99,7 @@ namespace Dalrenex.Backend
                     // The offset is saved before reading so that a packet cut off by end of file
                     // can be read again from its first byte.
                     _logPosition = Br.BaseStream.Position;
-                    Rs485Raw.ReadPacketFormStream(Br);
+                    Rs485Raw.ReadPacketFromStream(Br);
                 }
                 catch (EndOfStreamException)
                 {
@@ -131,7 +131,7 @@ namespace Dalrenex.Backend
                 case (byte)Rs485.Cmd.CfgRs:
                     // A config packet ends a frame. The recorder checks start and stop positions,
                     // then writes the buffered channel samples.
-                    _recorder.FrameCompleated(_logPosition);
+                    _recorder.FrameCompleted(_logPosition);
                     if (FileLog.Enabled)
                     {
                         Fl.Write(string.Format("config for {0:d2}: ", packet[1]));
@@ -201,7 +201,7 @@ namespace Dalrenex.Backend
 
                 // general
                 case (byte)Rs485.Cmd.CfgKan:
-                    _recorder.FrameCompleated(_logPosition);
+                    _recorder.FrameCompleted(_logPosition);
                     if (FileLog.Enabled)
                     {
                         Fl.Write(string.Format("general settings packet: "));

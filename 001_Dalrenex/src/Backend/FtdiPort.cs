@@ -22,7 +22,7 @@ namespace Dalrenex.Backend
             _name = name;
         }
 
-        public DataRecivedHandler Handler { get; set; }
+        public DataReceivedHandler Handler { get; set; }
 
         public bool ReceiverEnabled { get; set; }
 

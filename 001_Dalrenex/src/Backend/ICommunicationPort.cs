@@ -6,7 +6,7 @@ namespace Dalrenex.Backend
         /// Data and length are passed separately, so only the first length bytes of a buffer count,
         /// not the whole array.
         /// </summary>
-        DataRecivedHandler Handler { get; set; }
+        DataReceivedHandler Handler { get; set; }
 
         bool IsConnected { get; }
 

@@ -8,7 +8,7 @@ namespace Dalrenex.Backend
     public interface IRecorder
     {
         void ApplyData(int channel, byte[] data, uint size);
-        void FrameCompleated(long readLogPosition);
+        void FrameCompleted(long readLogPosition);
         void MissingChannelData(int channel);
         void StartRecording(HashSet<int> channels, string fileName, RecordMetadata metadata);
         void StopRecording(HashSet<int> channels);

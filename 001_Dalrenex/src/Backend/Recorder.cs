@@ -148,7 +148,7 @@ namespace Dalrenex.Backend
             }
         }
 
-        public void FrameCompleated(long readLogPosition)
+        public void FrameCompleted(long readLogPosition)
         {
             lock (_records)
             {
@@ -247,7 +247,7 @@ namespace Dalrenex.Backend
         {
             // The start position is the current bus read offset. Recording begins at the first
             // frame boundary at or after it.
-            var translated = ChannelTranslator.TranslateChannlesToVersion1(channels);
+            var translated = ChannelTranslator.TranslateChannelsToVersion1(channels);
             var path = PathManager.Instance.GetRecordingPath();
 
             StartRecording(translated, fileName, path, _busReader.GetLogPosition(), metadata);
@@ -255,7 +255,7 @@ namespace Dalrenex.Backend
 
         public override void StopRecording(HashSet<int> channels)
         {
-            var translated = ChannelTranslator.TranslateChannlesToVersion1(channels);
+            var translated = ChannelTranslator.TranslateChannelsToVersion1(channels);
             StopRecording(translated, _busReader.GetLogPosition());
         }
 

@@ -31,12 +31,12 @@ namespace Dalrenex.Backend
         public delegate void ErrorHandler(ProtocolError error, byte[] packet, uint size, params int[] errorData);
 
         private readonly DataPacketHandler _dataPacket;
-        private readonly DataRecivedHandler _rawData;
+        private readonly DataReceivedHandler _rawData;
         private readonly ErrorHandler _error;
         private readonly ApProtocol _protocol;
         private byte[] _packet;
 
-        public Rs485(DataPacketHandler dataPacket, DataRecivedHandler rawData, ErrorHandler error)
+        public Rs485(DataPacketHandler dataPacket, DataReceivedHandler rawData, ErrorHandler error)
         {
             _dataPacket = dataPacket;
             _rawData = rawData;
@@ -55,10 +55,10 @@ namespace Dalrenex.Backend
             _error((ProtocolError)(int)error, payload, (uint)size, errorData);
         }
 
-        public void ReadPacketFormStream(BinaryReader br)
+        public void ReadPacketFromStream(BinaryReader br)
         {
             _packet = null;
-            _protocol.ReadPacketFormStream(br);
+            _protocol.ReadPacketFromStream(br);
             if (_packet == null || _packet.Length == 0)
             {
                 return;

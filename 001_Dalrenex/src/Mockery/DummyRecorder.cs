@@ -17,7 +17,7 @@ namespace Dalrenex.Mockery
         {
         }
 
-        public void FrameCompleated(long readLogPosition)
+        public void FrameCompleted(long readLogPosition)
         {
         }
 

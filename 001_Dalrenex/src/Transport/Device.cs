@@ -11,7 +11,7 @@ namespace Dalrenex.Transport
         public const int MaxInputVolume = 31;
         public const int InputVolumeMinimumPossibleSetting = 24;
         public const int InputVolumeForDynamicMic = 31;
-        public const int InputVolumeForElectritMic = 24;
+        public const int InputVolumeForElectretMic = 24;
         public const int DefaultInputVolumeForAudio = 18;
         public const int DefaultInputVolumeForStudentsAndTeachers = 24;
         public const int MaxPhoneVolumeOffset = 4;

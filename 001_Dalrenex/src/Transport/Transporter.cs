@@ -259,7 +259,7 @@ namespace Dalrenex.Transport {
         /// zero; until then the current mode is kept. Example: with a counter of 2, one call sets 1
         /// and keeps the mode, and the next call switches. A counter of 0 switches at once.
         /// </summary>
-        protected void ReleaseModechangedEventWithCounterCheck(Mode mode) {
+        protected void ReleaseModeChangedEventWithCounterCheck(Mode mode) {
             if (ManualCounter > 0) {
                 ManualCounter -= 1;
             }
@@ -2012,7 +2012,7 @@ namespace Dalrenex.Transport {
         /// <summary>
         /// Flips each student separately, so mixed microphone states stay mixed.
         /// </summary>
-        public void ToogleSelfPcMode()
+        public void ToggleSelfPcMode()
         {
             foreach(var dev in GetStudentDevices()) {
                 dev.MixerMicrophone = !dev.MixerMicrophone;
@@ -2380,7 +2380,7 @@ namespace Dalrenex.Transport {
             var channel = GetFirstFreeChannel();
             ModeConvo(d, channel, GetStudentDevices());
             Wire(d);
-            ReleaseModechangedEventWithCounterCheck(Mode.Convo);
+            ReleaseModeChangedEventWithCounterCheck(Mode.Convo);
         }
 
         protected void ModeConvo(Device d, int channel, List<Device> deviceCollection) {
@@ -2407,7 +2407,7 @@ namespace Dalrenex.Transport {
                     }
                 }
             }
-            ReleaseModechangedEventWithCounterCheck(Mode.Convo);
+            ReleaseModeChangedEventWithCounterCheck(Mode.Convo);
         }
 
         /// <summary>

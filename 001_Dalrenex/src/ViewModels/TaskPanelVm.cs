@@ -622,11 +622,11 @@ namespace Dalrenex.ViewModels
             CmdAudioDGroup2 = new DelegateCommand(AudioDGroup2);
             CmdAudioPlusTeacherGroup2 = new DelegateCommand(AudioPlusTeacherGroup2);
             CmdAudioSwitch = new DelegateCommand(AudioSwitch);
-            CmdTecharHelp = new DelegateCommand(TeacherHelpToggle);
+            CmdTeacherHelp = new DelegateCommand(TeacherHelpToggle);
             CmdRemoveLectorFromConvo = new DelegateCommand(RemoveLectorFromConvo);
             CmdOrganizeClass = new DelegateCommand(OrganizeClass);
             CmdOpenGroupList = new DelegateCommand(OpenGroupList);
-            CmdToggleSelfPcMode = new DelegateCommand(ToogleSelfPcMode);
+            CmdToggleSelfPcMode = new DelegateCommand(ToggleSelfPcMode);
         }
 
         #region command callbacks
@@ -645,7 +645,7 @@ namespace Dalrenex.ViewModels
 
         public DelegateCommand CmdAudioSwitch { get; private set; }
 
-        public DelegateCommand CmdTecharHelp { get; private set; }
+        public DelegateCommand CmdTeacherHelp { get; private set; }
 
         public DelegateCommand CmdRemoveLectorFromConvo { get; private set; }
 
@@ -743,9 +743,9 @@ namespace Dalrenex.ViewModels
             }
         }
 
-        private void ToogleSelfPcMode()
+        private void ToggleSelfPcMode()
         {
-            _transporter.ToogleSelfPcMode();
+            _transporter.ToggleSelfPcMode();
         }
 
         public event Action OpenGroupListClicked;

@@ -10,7 +10,7 @@ namespace Dalrenex.Backend.DeviceDependent
     /// </summary>
     public static class ChannelTranslator
     {
-        public static HashSet<int> TranslateChannlesToVersion1(this HashSet<int> channels)
+        public static HashSet<int> TranslateChannelsToVersion1(this HashSet<int> channels)
         {
             return new HashSet<int>(channels.Select(c => c.TranslateChannelToVersion1()).Where(c => c >= 0));
         }

@@ -204,7 +204,7 @@ namespace Dalrenex.Backend.Protocol
         /// Blocks until one whole frame ends. Bytes before BeginChar are reported as trash. End of
         /// stream surfaces as the reader's exception.
         /// </summary>
-        public void ReadPacketFormStream(BinaryReader br)
+        public void ReadPacketFromStream(BinaryReader br)
         {
             _trashDataPosition = 0;
             byte val;

@@ -50,7 +50,7 @@ namespace Dalrenex.Backend.Settings
         /// <summary>
         /// Znajduje identyfikatory urządzeń, których nie ma w devices, i wyłącza je.
         /// </summary>
-        private void MuteAllMisingdevices(List<Device> devices)
+        private void MuteAllMissingDevices(List<Device> devices)
         {
             // Walks version-2 ids 0 to 37 inclusive. The ids IsDeviceIdCorrect rejects (24 to 31
             // and 33) are skipped, so they are never muted.
@@ -222,7 +222,7 @@ namespace Dalrenex.Backend.Settings
             _log.Info(String.Format("changing settings: {0}", DateTime.Now));
             // Missing devices are muted first. The loop below then writes every listed device with
             // a valid id. A listed device with an invalid id is neither muted nor changed.
-            MuteAllMisingdevices(devices);
+            MuteAllMissingDevices(devices);
 
             string devicesInLineStr = Environment.NewLine;
             foreach (var device in devices)

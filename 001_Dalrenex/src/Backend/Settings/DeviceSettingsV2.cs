@@ -79,7 +79,7 @@ namespace Dalrenex.Backend.Settings
         /// 0 and an empty mixer. This runs before the devices are applied, so present devices
         /// overwrite these values.
         /// </summary>
-        void MuteAllMisingdevices(List<Device> devices)
+        void MuteAllMissingDevices(List<Device> devices)
         {
             foreach (var b in _boards)
             {
@@ -217,7 +217,7 @@ namespace Dalrenex.Backend.Settings
         void ApplySettingsToBoards(List<Device> devices, int masterVolume, bool mute)
         {
             _log.Info(string.Format("changing settings: {0}", DateTime.Now));
-            MuteAllMisingdevices(devices);
+            MuteAllMissingDevices(devices);
             string strLog = Environment.NewLine;
             foreach (var d in devices)
             {

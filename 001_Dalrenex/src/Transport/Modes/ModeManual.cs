@@ -11,13 +11,13 @@ namespace Dalrenex.Transport.Modes
 
         private readonly Transporter _t;
         private int _groupNumber;
-        public Dictionary<Device, int> GroupAssigment;
+        public Dictionary<Device, int> GroupAssignment;
 
         public ModeManual(Transporter transporter)
         {
             Finished = false;
             _groupNumber = 0;
-            GroupAssigment = new Dictionary<Device, int>();
+            GroupAssignment = new Dictionary<Device, int>();
             _t = transporter;
             // Let the DigitalMixer know that we're in manual, which means nothing is audible
             _t.ModeDefault(false);
@@ -26,14 +26,14 @@ namespace Dalrenex.Transport.Modes
         }
         public void ClickPerformed(Device d)
         {
-            if (GroupAssigment.ContainsKey(d))
+            if (GroupAssignment.ContainsKey(d))
                 return;
             if (!d.Enabled) return;
 
-            GroupAssigment.Add(d, _groupNumber);
+            GroupAssignment.Add(d, _groupNumber);
             _t.ReleaseModeChangedEvent();
             // Now on group level: increment if group is filled
-            if (GroupAssigment.Values.Where(x => x == _groupNumber).Count() >= 4)
+            if (GroupAssignment.Values.Where(x => x == _groupNumber).Count() >= 4)
                 NextGroup();
             if (AllDevicesAssigned())
             {
@@ -42,7 +42,7 @@ namespace Dalrenex.Transport.Modes
         }
         public bool IsNextButtonActive()
         {
-            return GroupAssigment.Where(x => x.Value == _groupNumber).Count() > 1;
+            return GroupAssignment.Where(x => x.Value == _groupNumber).Count() > 1;
         }
 
         public void NextGroup()
@@ -54,17 +54,17 @@ namespace Dalrenex.Transport.Modes
         }
         private bool AllDevicesAssigned()
         {
-            return _t.GetStudentDevices().Where(x => x.Enabled).Count() == GroupAssigment.Keys.Count;
+            return _t.GetStudentDevices().Where(x => x.Enabled).Count() == GroupAssignment.Keys.Count;
         }
 
         public void Finish()
         {
             Finished = true;
             // Now we need to analyze
-            var groups = GroupAssigment.Values.Distinct().ToList();
+            var groups = GroupAssignment.Values.Distinct().ToList();
             foreach (var groupId in groups)
             {
-                var members = GroupAssigment.Where(x => x.Value == groupId).Select(x => x.Key).ToList();
+                var members = GroupAssignment.Where(x => x.Value == groupId).Select(x => x.Key).ToList();
                 foreach (var member in members)
                 {
                     // Set sending
@@ -83,9 +83,9 @@ namespace Dalrenex.Transport.Modes
         public int GetGroupKindForDevice(Device device)
         {
             if (!device.Enabled) return -1;
-            if (GroupAssigment.ContainsKey(device))
+            if (GroupAssignment.ContainsKey(device))
             {
-                return GroupAssigment[device] + 1;
+                return GroupAssignment[device] + 1;
             }
             else
                 return 0;
