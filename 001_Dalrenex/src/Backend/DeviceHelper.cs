@@ -1,3 +1,5 @@
+using Dalrenex.Transport;
+
 namespace Dalrenex.Backend
 {
     public static class DeviceHelper
@@ -12,13 +14,13 @@ namespace Dalrenex.Backend
             {
                 return string.Format("Station {0}", deviceNumber + 1);
             }
-            if (deviceNumber == 32)
+            if (deviceNumber == Device.TeacherDeviceId)
             {
                 return "Teacher";
             }
-            if (deviceNumber <= 37)
+            if (deviceNumber <= Device.AudioDeviceDid)
             {
-                return string.Format("Audio {0}", deviceNumber - 34 + 1);
+                return string.Format("Audio {0}", deviceNumber - Device.AudioDeviceAid + 1);
             }
             return string.Format("Device {0}", deviceNumber);
         }

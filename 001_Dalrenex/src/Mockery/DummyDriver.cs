@@ -16,7 +16,7 @@ namespace Dalrenex.Mockery
         public DummyDriver(IRecorder recorder)
         {
             Recorder = recorder;
-            var devices = Enumerable.Range(0, SerialNumber.Instance.StudentDevicesCount).Concat(new[] { 32, 34, 35, 36, 37 });
+            var devices = Enumerable.Range(0, SerialNumber.Instance.StudentDevicesCount).Concat(new[] { Device.TeacherDeviceId, Device.AudioDeviceAid, Device.AudioDeviceBid, Device.AudioDevicePcid, Device.AudioDeviceDid });
             Status = new DeviceStatus { ActiveDevices = new HashSet<int>(devices), Hardware = HardwareType.Emulated };
         }
 

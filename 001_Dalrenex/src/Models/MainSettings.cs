@@ -86,13 +86,13 @@ namespace Dalrenex.Models
         {
             PhoneVolumeOffset.Clear();
             InputVolume.Clear();
-            for (int i = 0; i <= 37; i++)
+            for (int i = 0; i <= Device.MaxDevices; i++)
             {
                 PhoneVolumeOffset.Add(DefaultPhoneVolume);
                 if (Device.IsAudioDevice(i))
-                    InputVolume.Add(18);
+                    InputVolume.Add(Device.DefaultInputVolumeForAudio);
                 else
-                    InputVolume.Add(24);
+                    InputVolume.Add(Device.DefaultInputVolumeForStudentsAndTeachers);
             }
             MasterVolume = DefaultMasterVolume;
             SerialNumber = "";

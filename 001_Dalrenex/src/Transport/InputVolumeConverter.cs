@@ -17,7 +17,7 @@ namespace Dalrenex.Transport
             else
             {
                 double i = transporterValue * (double)InputVolumeConverter.VolumeSteps;
-                i = i / 31;
+                i = i / Device.MaxInputVolume;
                 return (int)Math.Round(i);
             }
         }
@@ -28,7 +28,7 @@ namespace Dalrenex.Transport
                 return 0;
             }
             else
-                return (vmValue * 31) / (InputVolumeConverter.VolumeSteps);
+                return (vmValue * Device.MaxInputVolume) / (InputVolumeConverter.VolumeSteps);
         }
     }
 }

@@ -85,19 +85,19 @@ namespace Dalrenex.Transport {
         public Dalrenex.Transport.Modes.BaseMode ModeLogic;
         
         public Device TeacherDevice {
-            get { return DeviceCollection.First(x => x.Id == 32); }
+            get { return DeviceCollection.First(x => x.Id == Device.TeacherDeviceId); }
         }
         public Device AudioADevice {
-            get { return DeviceCollection.First(x => x.Id == 34); }
+            get { return DeviceCollection.First(x => x.Id == Device.AudioDeviceAid); }
         }
         public Device AudioBDevice {
-            get { return DeviceCollection.First(x => x.Id == 35); }
+            get { return DeviceCollection.First(x => x.Id == Device.AudioDeviceBid); }
         }
         public Device AudioPcDevice {
-            get { return DeviceCollection.First(x => x.Id == 36); }
+            get { return DeviceCollection.First(x => x.Id == Device.AudioDevicePcid); }
         }
         public Device AudioDDevice {
-            get { return DeviceCollection.First(x => x.Id == 37); }
+            get { return DeviceCollection.First(x => x.Id == Device.AudioDeviceDid); }
         }
 
         private int _volume = 5;
@@ -180,15 +180,15 @@ namespace Dalrenex.Transport {
 
             if (!isConfigurableMicInput || microphoneType == MicrophoneType.Unknown)
             {
-                return 31;
+                return Device.MaxInputVolume;
             }
 
             if (microphoneType == MicrophoneType.Dynamic)
             {
-                return 31;   
+                return Device.InputVolumeForDynamicMic;   
             }
 
-            return 24;
+            return Device.InputVolumeForElectretMic;
         }
 
         public Transporter(IDriver driver, int studentDevices, IMetadataProvider metadataProvider) {
@@ -212,11 +212,11 @@ namespace Dalrenex.Transport {
                 AddDeviceWithId(i);
             }
 
-            AddDeviceWithId(32);
-            AddDeviceWithId(34);
-            AddDeviceWithId(35);
-            AddDeviceWithId(36);
-            AddDeviceWithId(37);
+            AddDeviceWithId(Device.TeacherDeviceId);
+            AddDeviceWithId(Device.AudioDeviceAid);
+            AddDeviceWithId(Device.AudioDeviceBid);
+            AddDeviceWithId(Device.AudioDevicePcid);
+            AddDeviceWithId(Device.AudioDeviceDid);
 
             RefreshTeacherDeviceMicType();
 
@@ -436,7 +436,7 @@ namespace Dalrenex.Transport {
         public bool IsMasterRecordChecked() {
             switch (DeviceMode) {
                 case Mode.Lector:
-                    return Recorder.IsChannelRecorded(32);
+                    return Recorder.IsChannelRecorded(Device.TeacherChannel);
                 case Mode.Convo:
                     return Recorder.ActiveRecords.Count > 0;
             } 
@@ -464,7 +464,7 @@ namespace Dalrenex.Transport {
 
             switch (DeviceMode) {
                 case Mode.Lector:
-                    channels.Add(32);
+                    channels.Add(Device.TeacherChannel);
                     Recorder.StartRecording(channels, GenerateRecordName(), GetMetadataForChannels(channels));
                     break;
                 case Mode.Convo:
@@ -539,9 +539,9 @@ namespace Dalrenex.Transport {
         /// True only when the teacher sends on 32 and this is the only student hearing it.
         /// </summary>
         public bool IsLinkedOnly(Device d) {
-            var studentDevices = GetStudentDevices().Where(x => x.Receiving.Contains(32));
+            var studentDevices = GetStudentDevices().Where(x => x.Receiving.Contains(Device.TeacherChannel));
 
-            if (TeacherDevice.Sending == 32 && studentDevices.Count() == 1
+            if (TeacherDevice.Sending == Device.TeacherChannel && studentDevices.Count() == 1
                 && studentDevices.First() == d) {
                 return true;
             }
@@ -600,11 +600,11 @@ namespace Dalrenex.Transport {
         /// </summary>
         void Link(Device d) {
             ClearTeacherAudioListening();
-            TeacherDevice.Sending = 32;
+            TeacherDevice.Sending = Device.TeacherChannel;
             TeacherDevice.AddReceiving(d.Sending);
             TeacherDevice.AddReceiving(TeacherDevice.Sending);
 
-            d.AddReceiving(32);
+            d.AddReceiving(Device.TeacherChannel);
         }
 
         /// <summary>
@@ -613,17 +613,17 @@ namespace Dalrenex.Transport {
         void ListenToTeacher(Device d)
         {
             ClearTeacherAudioListening();
-            TeacherDevice.Sending = 32;
+            TeacherDevice.Sending = Device.TeacherChannel;
             TeacherDevice.AddReceiving(TeacherDevice.Sending);
 
-            d.AddReceiving(32);
+            d.AddReceiving(Device.TeacherChannel);
         }
 
         /// <summary>
         /// Once the teacher hears only itself or nothing, it is cleared so it stops sending on 32.
         /// </summary>
         void Unlink(Device d) {
-            d.Receiving.Remove(32);
+            d.Receiving.Remove(Device.TeacherChannel);
 
             d.Receiving.Remove(TeacherDevice.Sending);
             TeacherDevice.Receiving.Remove(d.Sending);
@@ -853,7 +853,7 @@ namespace Dalrenex.Transport {
             }
 
             var retValue = -1;
-            for (var i = 0; i < 32; i++) {
+            for (var i = 0; i < Device.TeacherChannel; i++) {
                 if (!freeChannels.Contains(i)) {
                     retValue = i;
                     break; }
@@ -875,22 +875,22 @@ namespace Dalrenex.Transport {
         /// on this one, but GetAudioDevices keeps them.
         /// </summary>
         public List<Device> GetStudentDevices() {
-            return DeviceCollection.Where(x => x.Id < 32 && x.Enabled).ToList();
+            return DeviceCollection.Where(x => x.Id < Device.TeacherDeviceId && x.Enabled).ToList();
         }
 
         /// <summary>
         /// Enabled students plus the teacher, Id 32.
         /// </summary>
         public List<Device> GetStudentDevicesPlusTeacher() {
-            return DeviceCollection.Where(x => x.Id <= 32 && x.Enabled).ToList();
+            return DeviceCollection.Where(x => x.Id <= Device.TeacherDeviceId && x.Enabled).ToList();
         }
 
         public List<Device> GetClassDevices() {
-            return DeviceCollection.Where(x => x.Id <= 32 && x.Enabled).ToList();
+            return DeviceCollection.Where(x => x.Id <= Device.TeacherDeviceId && x.Enabled).ToList();
         }
 
         public List<Device> GetAudioDevices() {
-            return DeviceCollection.Where(x => x.Id > 32).ToList();
+            return DeviceCollection.Where(x => x.Id > Device.TeacherDeviceId).ToList();
         }
 
         void ClearDevices(List<Device> deviceCollection) {
@@ -1048,7 +1048,7 @@ namespace Dalrenex.Transport {
         /// Audio devices have Ids above 32.
         /// </summary>
         static void AssertAudioDevice(Device device) {
-            if (device.Id <= 32) {
+            if (device.Id <= Device.TeacherDeviceId) {
                 throw new TransportException("Invalid device ID.");
             }
         }
@@ -1120,8 +1120,8 @@ namespace Dalrenex.Transport {
 
             TeacherDevice.Clear();
             if (IsAnyStudentSending()) {
-                audioDevice.Sending = 32;
-                TeacherDevice.AddReceiving(32);  
+                audioDevice.Sending = Device.TeacherChannel;
+                TeacherDevice.AddReceiving(Device.TeacherChannel);  
             } else {
                 if (audioDevice.Sending != -1) {
                     TeacherDevice.AddReceiving(audioDevice.Sending);  
@@ -1658,7 +1658,7 @@ namespace Dalrenex.Transport {
             string dumpStr = string.Empty;
 
             string colHeader = "ID|Gr|";
-            for (var i = 0; i < 37; i++) {
+            for (var i = 0; i < Device.ChannelCount; i++) {
                 colHeader += string.Format("{0,2}|", i.ToString());
             }
             dumpStr += colHeader + "\r\n\r\n";
@@ -1668,7 +1668,7 @@ namespace Dalrenex.Transport {
                 }
                 colHeader = string.Format("{0,2}|{1,2}|", device.Id, device.GroupId);
 
-                for (var i = 0; i < 37; i++) {
+                for (var i = 0; i < Device.ChannelCount; i++) {
                     var sign = "";
                     // S marks the channel the device sends on and R each channel it hears.
                     // Disabled devices get no row.
@@ -1683,7 +1683,7 @@ namespace Dalrenex.Transport {
                 dumpStr += colHeader + "\r\n";
             }
             dumpStr += "Rec. |";
-            for (var i = 0; i < 37; i++) {
+            for (var i = 0; i < Device.ChannelCount; i++) {
                 dumpStr += "  |";
             }
             dumpStr += "\r\n\r\n";
@@ -1695,7 +1695,7 @@ namespace Dalrenex.Transport {
 
             masterVolume += "Device \t\tPhoneVolumeOffset \tInputVolume \tMixer\r\n";
             // Covers Ids 0 to 37. An Id with no device prints an empty row.
-            for (int i = 0; i <= 37; i++)
+            for (int i = 0; i <= Device.MaxDevices; i++)
             {
                 string volume = string.Empty;
                 var ssds = DeviceCollection.Where(x => x.Id == i).ToList();
@@ -1804,7 +1804,7 @@ namespace Dalrenex.Transport {
         /// count of 0 divides by zero.
         /// </summary>
         List<int> CreateGroupHelper(int count, List<Device> deviceCollection) {
-            if (count < 1 && count > 4) {
+            if (count < 1 && count > Device.MaxDevicesInGroup) {
                 throw new TransportException(string.Format("Invalid group size: {0}.", count));
             }
 
@@ -2063,7 +2063,7 @@ namespace Dalrenex.Transport {
         protected void ModeReadingConvo(Device d) {
             Clear();
             d.Sending = GetFirstFreeChannel();
-            TeacherDevice.Sending = 32;
+            TeacherDevice.Sending = Device.TeacherChannel;
             TeacherDevice.Receiving.Clear();
             d.Receiving.Clear();
             TeacherDevice.Receiving.Add(TeacherDevice.Sending);
@@ -2240,7 +2240,7 @@ namespace Dalrenex.Transport {
             }
             var returnValue = new List<Device>();
 
-            for (var i = 0; i < 16; i++) {
+            for (var i = 0; i < Device.MaxNumberOfGroups; i++) {
                 var device = GetDevicesByGroupId(i).FirstOrDefault();
                 if (device != null) {
                     returnValue.Add(device);
@@ -2259,7 +2259,7 @@ namespace Dalrenex.Transport {
             }
             var returnValue = new List<Device>();
 
-            for (var i = 0; i < 16; i++) {
+            for (var i = 0; i < Device.MaxNumberOfGroups; i++) {
                 var devices = GetDevicesByGroupId(i).Where((x, idx) => idx != 0);
                 returnValue.AddRange(devices);
             }

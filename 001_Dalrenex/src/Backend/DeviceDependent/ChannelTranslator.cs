@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Dalrenex.Transport;
 
 namespace Dalrenex.Backend.DeviceDependent
 {
@@ -21,11 +22,11 @@ namespace Dalrenex.Backend.DeviceDependent
             {
                 return channel;
             }
-            if (channel == 32)
+            if (channel == Device.TeacherChannel)
             {
                 return 24;
             }
-            if (channel >= 33 && channel <= 36)
+            if (channel >= Device.FirstAudioChannel && channel <= Device.LastAudioChannel)
             {
                 return channel - 8;
             }
@@ -38,11 +39,11 @@ namespace Dalrenex.Backend.DeviceDependent
             {
                 return deviceId;
             }
-            if (deviceId == 32)
+            if (deviceId == Device.TeacherDeviceId)
             {
                 return 24;
             }
-            if (deviceId >= 34 && deviceId <= 37)
+            if (deviceId >= Device.AudioDeviceAid && deviceId <= Device.AudioDeviceDid)
             {
                 return deviceId - 9;
             }

@@ -281,7 +281,7 @@ namespace Dalrenex.Backend.Settings
                     board.Bypass = d.LocalFeedbackEnabled;
                 }
                 //imho it's really evil: main device of the class should ALWAYS be installed left so any_id=32 devices should be always installed left
-                if (d.Id == 32)
+                if (d.Id == Device.TeacherDeviceId)
                 {
                     // This runs after the left-side writes. The teacher board's right side either
                     // copies the left output or is silenced, because id 33 is never reported
