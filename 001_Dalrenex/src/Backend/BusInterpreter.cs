@@ -19,9 +19,9 @@ namespace Dalrenex.Backend
         public const uint AudioLqChannelBytes = 320;
         public const uint AudioHqChannelBytes = 480;
 
-        protected FileStream Fs;
-        protected BinaryReader Br;
-        protected FileLog Fl;
+        protected FileStream ReadStream;
+        protected BinaryReader Reader;
+        protected FileLog PacketLog;
         protected Rs485 Rs485Raw;
         private readonly IRecorder _recorder;
         private System.Threading.Thread _interpreterThread;
@@ -51,7 +51,7 @@ namespace Dalrenex.Backend
                 _interpreterThread.Abort();
                 _interpreterThread.Join();
                 _interpreterThread = null;
-                Br.Close();
+                Reader.Close();
             }
         }
 
@@ -66,12 +66,12 @@ namespace Dalrenex.Backend
             var readFilePath = Path.Combine(appData, BusReader.FileNameInterpreter);
             // ReadWrite sharing lets another writer keep appending to the file while it is read
             // here. OpenOrCreate lets reading start before the file exists.
-            Fs = File.Open(readFilePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
-            Br = new BinaryReader(Fs);
+            ReadStream = File.Open(readFilePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
+            Reader = new BinaryReader(ReadStream);
 
             var logFilePath = Path.Combine(appData, "bus_packets.log");
-            Fl = new FileLog(logFilePath);
-            Fl.WriteLine(string.Format("Logging started {0}", DateTime.Now));
+            PacketLog = new FileLog(logFilePath);
+            PacketLog.WriteLine(string.Format("Logging started {0}", DateTime.Now));
 
             Rs485Raw = new Rs485(DataPacketReceived, RawDataReceived, ErrorReceived);
 
@@ -98,8 +98,8 @@ namespace Dalrenex.Backend
                 {
                     // The offset is saved before reading so that a packet cut off by end of file
                     // can be read again from its first byte.
-                    _logPosition = Br.BaseStream.Position;
-                    Rs485Raw.ReadPacketFromStream(Br);
+                    _logPosition = Reader.BaseStream.Position;
+                    Rs485Raw.ReadPacketFromStream(Reader);
                 }
                 catch (EndOfStreamException)
                 {
@@ -108,7 +108,7 @@ namespace Dalrenex.Backend
                         // Rewinding to the packet start means a partly written packet is read
                         // whole once more data has been appended. The 100 ms sleep sets the
                         // polling rate.
-                        Br.BaseStream.Seek(_logPosition, SeekOrigin.Begin);
+                        Reader.BaseStream.Seek(_logPosition, SeekOrigin.Begin);
                     }
                     catch (Exception ex)
                     {
@@ -134,12 +134,12 @@ namespace Dalrenex.Backend
                     _recorder.FrameCompleted(_logPosition);
                     if (FileLog.Enabled)
                     {
-                        Fl.Write(string.Format("config for {0:d2}: ", packet[1]));
+                        PacketLog.Write(string.Format("config for {0:d2}: ", packet[1]));
                         for (uint i = 2; i < size; i++)
                         {
-                            Fl.Write(string.Format("{0,2:X},", packet[i]));
+                            PacketLog.Write(string.Format("{0,2:X},", packet[i]));
                         }
-                        Fl.WriteLine("");
+                        PacketLog.WriteLine("");
                     }
                     break;
 
@@ -148,11 +148,11 @@ namespace Dalrenex.Backend
                     // Remembered so the raw data packet that follows is attributed to this
                     // channel.
                     _lastSynchPacket = channelNumberA;
-                    Fl.WriteLine(string.Format("synch packet for {0:d2}", channelNumberA));
+                    PacketLog.WriteLine(string.Format("synch packet for {0:d2}", channelNumberA));
                     // voice
                     if (channelNumberA == 0)
                     {
-                        Fl.WriteLine("channel number cannot be 0");
+                        PacketLog.WriteLine("channel number cannot be 0");
                         return 0;
                     }
                     // New-format ranges: channels 1 to 33 are voice (40 bytes) and 34 to 37 are
@@ -166,17 +166,17 @@ namespace Dalrenex.Backend
                     {
                         return AudioLqChannelBytes;
                     }
-                    Fl.WriteLine(string.Format("channel number cannot be greater then {0}", AudioLqChannelBytes));
+                    PacketLog.WriteLine(string.Format("channel number cannot be greater then {0}", AudioLqChannelBytes));
                     return 0;
 
                 case (byte)Rs485.Cmd.MicSynch:
                     var channelNumberB = packet[1];
                     _lastSynchPacket = channelNumberB;
-                    Fl.WriteLine(string.Format("synch packet for {0:d2}", channelNumberB));
+                    PacketLog.WriteLine(string.Format("synch packet for {0:d2}", channelNumberB));
                     // voice
                     if (channelNumberB == 0)
                     {
-                        Fl.WriteLine("channel number cannot be 0");
+                        PacketLog.WriteLine("channel number cannot be 0");
                         return 0;
                     }
                     // Old-format ranges: channels 1 to 25 are voice (60 bytes), 26 to 29 are
@@ -196,7 +196,7 @@ namespace Dalrenex.Backend
                     {
                         return AudioHqChannelBytes;
                     }
-                    Fl.WriteLine(string.Format("channel number cannot be greater then {0}", AudioHqChannelBytes));
+                    PacketLog.WriteLine(string.Format("channel number cannot be greater then {0}", AudioHqChannelBytes));
                     return 0;
 
                 // general
@@ -204,12 +204,12 @@ namespace Dalrenex.Backend
                     _recorder.FrameCompleted(_logPosition);
                     if (FileLog.Enabled)
                     {
-                        Fl.Write(string.Format("general settings packet: "));
+                        PacketLog.Write(string.Format("general settings packet: "));
                         for (uint i = 1; i < size; i++)
                         {
-                            Fl.Write(string.Format(" {0,2:X},", packet[i]));
+                            PacketLog.Write(string.Format(" {0,2:X},", packet[i]));
                         }
-                        Fl.WriteLine("");
+                        PacketLog.WriteLine("");
                     }
                     break;
 
@@ -217,19 +217,19 @@ namespace Dalrenex.Backend
                 case (byte)Rs485.Cmd.Status:
                     if (FileLog.Enabled)
                     {
-                        Fl.Write(string.Format("status packet from {0:d2}:", packet[1]));
+                        PacketLog.Write(string.Format("status packet from {0:d2}:", packet[1]));
                         for (uint i = 1; i < size; i++)
                         {
-                            Fl.Write(string.Format(" {0,2:X},", packet[i]));
+                            PacketLog.Write(string.Format(" {0,2:X},", packet[i]));
                         }
-                        Fl.WriteLine("");
+                        PacketLog.WriteLine("");
                     }
                     break;
 
                 default:
                     if (FileLog.Enabled)
                     {
-                        Fl.WriteLine(string.Format("unknown {0} packet", packet[0]));
+                        PacketLog.WriteLine(string.Format("unknown {0} packet", packet[0]));
                     }
                     break;
             }
@@ -245,7 +245,7 @@ namespace Dalrenex.Backend
             {
                 if (FileLog.Enabled)
                 {
-                    Fl.WriteLine(string.Format("raw data for channel {0:d2}", _lastSynchPacket));
+                    PacketLog.WriteLine(string.Format("raw data for channel {0:d2}", _lastSynchPacket));
                 }
                 _recorder.ApplyData(_lastSynchPacket, packet, size);
             }
@@ -256,7 +256,7 @@ namespace Dalrenex.Backend
             switch (error)
             {
                 case ProtocolError.DoubleStartByte:
-                    Fl.WriteLine("double start byte received");
+                    PacketLog.WriteLine("double start byte received");
                     break;
                 case ProtocolError.TrashDataReceived:
                     // A lone zero byte is ignored without logging.
@@ -264,24 +264,24 @@ namespace Dalrenex.Backend
                     var bytes = new byte[size];
                     Array.Copy(packet, bytes, size);
                     var message = System.Text.Encoding.ASCII.GetString(bytes);
-                    Fl.WriteLine(string.Format("trash data received:"));
-                    Fl.Write(message);
-                    Fl.WriteLine("");
+                    PacketLog.WriteLine(string.Format("trash data received:"));
+                    PacketLog.Write(message);
+                    PacketLog.WriteLine("");
                     break;
                 case ProtocolError.CrcError:
                     // errorData holds the calculated CRC first and the received CRC second.
-                    Fl.WriteLine(string.Format("received packet with crc error: length {0}, calcedCrc 0x{1:X}, receivedCrc 0x{2:X}, packet: {3}",
+                    PacketLog.WriteLine(string.Format("received packet with crc error: length {0}, calcedCrc 0x{1:X}, receivedCrc 0x{2:X}, packet: {3}",
                                                    size, errorData[0], errorData[1], Logger.ToAsciiCodes(packet, (int)size)));
                     break;
                 case ProtocolError.RawDataMissing:
                     _recorder.MissingChannelData(_lastSynchPacket);
-                    Fl.WriteLine(string.Format("missing raw audio packet for {0:d2}", _lastSynchPacket));
+                    PacketLog.WriteLine(string.Format("missing raw audio packet for {0:d2}", _lastSynchPacket));
                     // Cleared so later raw data is ignored until the next sync packet names a
                     // channel.
                     _lastSynchPacket = 0;
                     break;
                 default:
-                    Fl.WriteLine("Wrong protocol error value");
+                    PacketLog.WriteLine("Wrong protocol error value");
                     break;
             }
         }

@@ -18,7 +18,7 @@ namespace Dalrenex.Backend
 		private Logger() {
 			// read logger enabling from settings
 			bool enabled = Properties.Settings.Default.loggerEnabled;
-			// When disabled, every level flag stays false and _wr stays null. Each write method
+			// When disabled, every level flag stays false and _writer stays null. Each write method
 			// returns before touching the writer.
 			if (!enabled)
 				return;
@@ -33,7 +33,7 @@ namespace Dalrenex.Backend
 			string folder = Path.GetDirectoryName(path);
 
 			// Open log file
-			_wr = new StreamWriter(Path.Combine(folder, "log.txt"), false);
+			_writer = new StreamWriter(Path.Combine(folder, "log.txt"), false);
 		}
 
 
@@ -49,7 +49,7 @@ namespace Dalrenex.Backend
 		~Logger() {
 			try {
 				_debugEnabled = false;
-				_wr.Close();
+				_writer.Close();
 			} catch { }
 		}
 
@@ -74,15 +74,15 @@ namespace Dalrenex.Backend
 
 		private bool _debugEnabled;
 		private readonly bool _infoEnabled, _errorEnabled;
-		private readonly StreamWriter _wr;
+		private readonly StreamWriter _writer;
 
 		public void Debug(string s) {
 			if (!_debugEnabled)
 				return;
 
 			lock(LogLock) {
-				_wr.WriteLine(MakeLine(s, "Debug"));
-				_wr.Flush();
+				_writer.WriteLine(MakeLine(s, "Debug"));
+				_writer.Flush();
 			}
 		}
 		
@@ -90,8 +90,8 @@ namespace Dalrenex.Backend
 			if (!_infoEnabled)
 				return;
 			lock(LogLock) {
-				_wr.WriteLine(MakeLine(s, "Info"));
-				_wr.Flush();
+				_writer.WriteLine(MakeLine(s, "Info"));
+				_writer.Flush();
 			}
 		}
 		
@@ -99,8 +99,8 @@ namespace Dalrenex.Backend
 			if (!_errorEnabled)
 				return;
 			lock (LogLock) {
-				_wr.WriteLine(MakeLine(s, "Error"));
-				_wr.Flush();
+				_writer.WriteLine(MakeLine(s, "Error"));
+				_writer.Flush();
 			}
 		}
 

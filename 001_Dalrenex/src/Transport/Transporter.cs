@@ -1180,7 +1180,7 @@ namespace Dalrenex.Transport {
 
             // In group-of-two mode, sound 1 goes to the first member of each group; otherwise it
             // goes to all students.
-            var devices = IsGroup2Mode() ? GetStudentDevices1() : GetStudentDevices();
+            var devices = IsGroup2Mode() ? GetFirstGroupMembers() : GetStudentDevices();
             // Ends any teacher mixing with sound 1 before the routing under it changes.
             JoinTeacherWithAudio1 = false;
 
@@ -1202,7 +1202,7 @@ namespace Dalrenex.Transport {
                 return;
             }
 
-            var devices = GetStudentDevices2();
+            var devices = GetOtherGroupMembers();
             JoinTeacherWithAudio2 = false;
 
             ToggleAudio(audioDevice, devices);
@@ -2181,7 +2181,7 @@ namespace Dalrenex.Transport {
         private bool IsAudio1Sending(Device audioDevice) {
             List<Device> devices;
             if (IsGroup2Mode()) {
-                devices = GetStudentDevices1();
+                devices = GetFirstGroupMembers();
             } else {
                 devices = GetStudentDevices();
             }
@@ -2193,7 +2193,7 @@ namespace Dalrenex.Transport {
                 return false;
             }
 
-            return AreMostDevicesListening(GetStudentDevices2(), audioDevice);
+            return AreMostDevicesListening(GetOtherGroupMembers(), audioDevice);
         }
 
 
@@ -2234,7 +2234,7 @@ namespace Dalrenex.Transport {
         /// Returns null outside group-of-two mode. Only group Ids 0 to 15 are scanned, and the
         /// first member is the first in collection order.
         /// </summary>
-        public List<Device> GetStudentDevices1() {
+        public List<Device> GetFirstGroupMembers() {
             if (!IsGroup2Mode()) {
                 return null;
             }
@@ -2253,7 +2253,7 @@ namespace Dalrenex.Transport {
         /// Every member after the first. A group of three adds two devices here; 7 students in
         /// pairs are grouped 3,2,2.
         /// </summary>
-        public List<Device> GetStudentDevices2() {
+        public List<Device> GetOtherGroupMembers() {
             if (!IsGroup2Mode()) {
                 return null;
             }

@@ -9,7 +9,7 @@ namespace Dalrenex.Transport.Modes
     {
         public bool Finished { get; private set; }
 
-        private readonly Transporter _t;
+        private readonly Transporter _transporter;
         private int _groupNumber;
         public Dictionary<Device, int> GroupAssignment;
 
@@ -18,11 +18,11 @@ namespace Dalrenex.Transport.Modes
             Finished = false;
             _groupNumber = 0;
             GroupAssignment = new Dictionary<Device, int>();
-            _t = transporter;
+            _transporter = transporter;
             // Let the DigitalMixer know that we're in manual, which means nothing is audible
-            _t.ModeDefault(false);
-            _t.Clear();
-            _t.ReleaseModeChangedEvent(Mode.GroupsManual);
+            _transporter.ModeDefault(false);
+            _transporter.Clear();
+            _transporter.ReleaseModeChangedEvent(Mode.GroupsManual);
         }
         public void ClickPerformed(Device d)
         {
@@ -31,7 +31,7 @@ namespace Dalrenex.Transport.Modes
             if (!d.Enabled) return;
 
             GroupAssignment.Add(d, _groupNumber);
-            _t.ReleaseModeChangedEvent();
+            _transporter.ReleaseModeChangedEvent();
             // Now on group level: increment if group is filled
             if (GroupAssignment.Values.Where(x => x == _groupNumber).Count() >= 4)
                 NextGroup();
@@ -54,7 +54,7 @@ namespace Dalrenex.Transport.Modes
         }
         private bool AllDevicesAssigned()
         {
-            return _t.GetStudentDevices().Where(x => x.Enabled).Count() == GroupAssignment.Keys.Count;
+            return _transporter.GetStudentDevices().Where(x => x.Enabled).Count() == GroupAssignment.Keys.Count;
         }
 
         public void Finish()
@@ -77,7 +77,7 @@ namespace Dalrenex.Transport.Modes
                     }
                 }
             }
-            _t.ReleaseModeChangedEvent(Mode.Groups);
+            _transporter.ReleaseModeChangedEvent(Mode.Groups);
         }
 
         public int GetGroupKindForDevice(Device device)

@@ -28,7 +28,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         private bool _changed = false;
         private bool _mixerChanged = false;
 
-        private BoardSettingsV2 _bs;
+        private BoardSettingsV2 _boardSettings;
 
         private readonly bool _zeroCrossEnable = false;
 
@@ -42,8 +42,8 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             {
                 throw new BackendException("to hight board number");
             }
-            _bs = new BoardSettingsV2();
-            _bs.deviceNumber = (byte)(number + 1);
+            _boardSettings = new BoardSettingsV2();
+            _boardSettings.deviceNumber = (byte)(number + 1);
             ApplyDefaultSettings();
         }
 
@@ -75,7 +75,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                return _bs.deviceNumber - 1;
+                return _boardSettings.deviceNumber - 1;
             }
         }
 
@@ -83,43 +83,43 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             // The defaults come from application settings stored as strings. Byte.Parse throws on
             // text that is not a number from 0 to 255.
-            _bs.phoneVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.phoneVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.auxVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
-            _bs.auxVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
-            _bs.analogAudioPath = _r4DefaultValue;
+            _boardSettings.phoneVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _boardSettings.phoneVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _boardSettings.auxVolumeLeft = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
+            _boardSettings.auxVolumeRight = Byte.Parse((String)Properties.Settings.Default["backendDefaultAuxVolume"]);
+            _boardSettings.analogAudioPath = _r4DefaultValue;
             // deviceNumber below 18 means boards 0..16, i.e. the student boards and teacher board
             // 16. Only audio boards 17 and 18 get the audio R5 default.
-            if (_bs.deviceNumber < 18)
+            if (_boardSettings.deviceNumber < 18)
             {
-                _bs.digitalAudioPath = _r5DefaultValueForDevice;
+                _boardSettings.digitalAudioPath = _r5DefaultValueForDevice;
             }
             else
             {
-                _bs.digitalAudioPath = _r5DefaultValueForAudio;
+                _boardSettings.digitalAudioPath = _r5DefaultValueForAudio;
             }
-            _bs.powerDown = Byte.Parse((String)Properties.Settings.Default["backendPowerDownRegisterUnActive"]);
-            _bs.adcLeft = 0;
-            _bs.adcRight = 0;
-            _bs.dacMixerLeft = 0;
-            _bs.dacMixerRight = 0;
+            _boardSettings.powerDown = Byte.Parse((String)Properties.Settings.Default["backendPowerDownRegisterUnActive"]);
+            _boardSettings.adcLeft = 0;
+            _boardSettings.adcRight = 0;
+            _boardSettings.dacMixerLeft = 0;
+            _boardSettings.dacMixerRight = 0;
         }	
 
         public void SetR4AnalogPathValue(byte value)
         {
             // Returns before setting the flag, so writing the current value never causes a resend.
-            if (_bs.analogAudioPath == value)
+            if (_boardSettings.analogAudioPath == value)
                 return;
             _changed = true;
-            _bs.analogAudioPath = value;
+            _boardSettings.analogAudioPath = value;
         }
 
         public void SetR5DigitalPathValue(byte value)
         {
-            if (_bs.digitalAudioPath == value)
+            if (_boardSettings.digitalAudioPath == value)
                 return;
             _changed = true;
-            _bs.digitalAudioPath = value;
+            _boardSettings.digitalAudioPath = value;
         }
 
         public byte PhoneLeftVolume
@@ -128,7 +128,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             {
                 // Bit 7 is the zero-cross flag and is masked off. The 7-bit volume left over must
                 // be 0..80, otherwise reading throws.
-                byte res = (byte)(_bs.phoneVolumeLeft & (byte)0x7f);
+                byte res = (byte)(_boardSettings.phoneVolumeLeft & (byte)0x7f);
                 if (res > MaxPhoneVolume)
                     throw new BackendException("phone volume exceeded 1");
                 return res;
@@ -149,7 +149,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 // _zeroCrossEnable is a readonly false, so bit 7 is never set by these setters.
                 if (_zeroCrossEnable)
                     res |= 0x80;
-                _bs.phoneVolumeLeft = res;
+                _boardSettings.phoneVolumeLeft = res;
                 _changed = true;
             }
         }
@@ -158,7 +158,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                byte res = (byte)(_bs.phoneVolumeRight & (byte)0x7f);
+                byte res = (byte)(_boardSettings.phoneVolumeRight & (byte)0x7f);
                 if (res > MaxPhoneVolume)
                     throw new BackendException("phone volume exceeded 1");
                 return res;
@@ -176,7 +176,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 res = (byte)value;
                 if (_zeroCrossEnable)
                     res |= 0x80;
-                _bs.phoneVolumeRight = res;
+                _boardSettings.phoneVolumeRight = res;
                 _changed = true;
             }
         }
@@ -186,7 +186,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             get
             {
                 // Only the low 5 bits count, giving 0..31, which matches MaxAuxVolume.
-                byte x = _bs.auxVolumeLeft;
+                byte x = _boardSettings.auxVolumeLeft;
                 x &= 0x1F;
                 return x;
             }
@@ -200,7 +200,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                     throw new BackendException("aux volume exceeded");
                 }
                 res = (byte)value;
-                _bs.auxVolumeLeft = res;
+                _boardSettings.auxVolumeLeft = res;
                 _changed = true;
             }
         }
@@ -209,7 +209,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                byte x = _bs.auxVolumeRight;
+                byte x = _boardSettings.auxVolumeRight;
                 x &= 0x1F;
                 return x;
             }
@@ -223,7 +223,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                     throw new BackendException("aux volume exceeded");
                 }
                 res = (byte)value;
-                _bs.auxVolumeRight = res;
+                _boardSettings.auxVolumeRight = res;
                 _changed = true;
             }
         }
@@ -236,7 +236,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             // with only DacSelect on.
             get
             {
-                if ((_bs.analogAudioPath & 0x04) != 0)
+                if ((_boardSettings.analogAudioPath & 0x04) != 0)
                     return true;
                 else
                     return false;
@@ -247,9 +247,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == MicSelect)
                     return;
                 if (value)
-                    _bs.analogAudioPath |= 0x04;
+                    _boardSettings.analogAudioPath |= 0x04;
                 else
-                    _bs.analogAudioPath &= 0xFB;
+                    _boardSettings.analogAudioPath &= 0xFB;
                 _changed = true;
             }
         }
@@ -258,7 +258,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                if ((_bs.analogAudioPath & 0x01) != 0)
+                if ((_boardSettings.analogAudioPath & 0x01) != 0)
                     return true;
                 else
                     return false;
@@ -269,9 +269,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == MicBoost)
                     return;
                 if (value)
-                    _bs.analogAudioPath |= 0x01;
+                    _boardSettings.analogAudioPath |= 0x01;
                 else
-                    _bs.analogAudioPath &= 0xFE;
+                    _boardSettings.analogAudioPath &= 0xFE;
                 _changed = true;
             }
         }
@@ -280,7 +280,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                if ((_bs.analogAudioPath & 0x02) != 0)
+                if ((_boardSettings.analogAudioPath & 0x02) != 0)
                     return true;
                 else
                     return false;
@@ -290,9 +290,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == MicMute)
                     return;
                 if (value)
-                    _bs.analogAudioPath |= 0x02;
+                    _boardSettings.analogAudioPath |= 0x02;
                 else
-                    _bs.analogAudioPath &= 0xFD;
+                    _boardSettings.analogAudioPath &= 0xFD;
                 _changed = true;
             }
         }
@@ -301,7 +301,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                if ((_bs.analogAudioPath & 0x08) != 0)
+                if ((_boardSettings.analogAudioPath & 0x08) != 0)
                     return true;
                 else
                     return false;
@@ -311,9 +311,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == Bypass)
                     return;
                 if (value)
-                    _bs.analogAudioPath |= 0x08;
+                    _boardSettings.analogAudioPath |= 0x08;
                 else
-                    _bs.analogAudioPath &= 0xF7;
+                    _boardSettings.analogAudioPath &= 0xF7;
                 _changed = true;
             }
         }
@@ -324,7 +324,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             {
                 // TeacherBoardNumber equals 16, i.e. 0x10, and is used here as the bit mask.
                 // Changing that constant would move this register bit.
-                if ((_bs.analogAudioPath & TeacherBoardNumber) != 0)
+                if ((_boardSettings.analogAudioPath & TeacherBoardNumber) != 0)
                     return true;
                 else
                     return false;
@@ -334,9 +334,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == DacSelect)
                     return;
                 if (value)
-                    _bs.analogAudioPath |= TeacherBoardNumber;
+                    _boardSettings.analogAudioPath |= TeacherBoardNumber;
                 else
-                    _bs.analogAudioPath &= 0xEF;
+                    _boardSettings.analogAudioPath &= 0xEF;
                 _changed = true;
             }
         }
@@ -348,7 +348,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             // 0x00 clears all of them.
             get
             {
-                if ((_bs.digitalAudioPath & 0x01) != 0)
+                if ((_boardSettings.digitalAudioPath & 0x01) != 0)
                     return true;
                 else
                     return false;
@@ -358,9 +358,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == HpFilterEnabled)
                     return;
                 if (value)
-                    _bs.digitalAudioPath |= 0x01;
+                    _boardSettings.digitalAudioPath |= 0x01;
                 else
-                    _bs.digitalAudioPath &= 0xFE;
+                    _boardSettings.digitalAudioPath &= 0xFE;
                 _changed = true;
             }
         }
@@ -369,7 +369,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                if ((_bs.digitalAudioPath & 0x08) != 0)
+                if ((_boardSettings.digitalAudioPath & 0x08) != 0)
                     return true;
                 else
                     return false;
@@ -379,9 +379,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == DacSoftMute)
                     return;
                 if (value)
-                    _bs.digitalAudioPath |= 0x08;
+                    _boardSettings.digitalAudioPath |= 0x08;
                 else
-                    _bs.digitalAudioPath &= 0xF7;
+                    _boardSettings.digitalAudioPath &= 0xF7;
                 _changed = true;
             }
         }
@@ -391,7 +391,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             get
             {
                 // Same reuse of TeacherBoardNumber as the 0x10 bit mask as in DacSelect.
-                if ((_bs.digitalAudioPath & TeacherBoardNumber) != 0)
+                if ((_boardSettings.digitalAudioPath & TeacherBoardNumber) != 0)
                     return true;
                 else
                     return false;
@@ -401,9 +401,9 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 if (value == HpFilterStoreOffset)
                     return;
                 if (value)
-                    _bs.digitalAudioPath |= TeacherBoardNumber;
+                    _boardSettings.digitalAudioPath |= TeacherBoardNumber;
                 else
-                    _bs.digitalAudioPath &= 0xEF;
+                    _boardSettings.digitalAudioPath &= 0xEF;
                 _changed = true;
             }
         }
@@ -412,7 +412,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                byte tmp = _bs.digitalAudioPath;
+                byte tmp = _boardSettings.digitalAudioPath;
                 tmp &= (byte)0x06;
                 // Reads bits 1-2 as a number 0..3 before mapping it to DeemphasisType.
                 switch ((DeemphasisType)(tmp >> 1))
@@ -435,17 +435,17 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 _changed = true;
                 // Both deemphasis bits are cleared first, so each case only ORs its pattern in.
                 // Disabled leaves them cleared.
-                _bs.digitalAudioPath &= unchecked((byte)~((byte)0x06));
+                _boardSettings.digitalAudioPath &= unchecked((byte)~((byte)0x06));
                 switch (value)
                 {
                     case DeemphasisType.Enabled32:
-                        _bs.digitalAudioPath = (byte)(_bs.digitalAudioPath | (byte)0x02);
+                        _boardSettings.digitalAudioPath = (byte)(_boardSettings.digitalAudioPath | (byte)0x02);
                         break;
                     case DeemphasisType.Enabled441:
-                        _bs.digitalAudioPath = (byte)(_bs.digitalAudioPath | (byte)0x04);
+                        _boardSettings.digitalAudioPath = (byte)(_boardSettings.digitalAudioPath | (byte)0x04);
                         break;
                     case DeemphasisType.Enabled48:
-                        _bs.digitalAudioPath = (byte)(_bs.digitalAudioPath | (byte)0x06);
+                        _boardSettings.digitalAudioPath = (byte)(_boardSettings.digitalAudioPath | (byte)0x06);
                         break;
                 }
             }
@@ -471,7 +471,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                return _bs.adcLeft;
+                return _boardSettings.adcLeft;
             }
             set
             {
@@ -480,7 +480,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
                 // Accepts ADC values 0..37 (MaxChannelValue). Zero is what a channel with no
                 // source gets.
                 if (value <= MaxChannelValue)
-                    _bs.adcLeft = value;
+                    _boardSettings.adcLeft = value;
                 else
                 {
                     throw new BackendException("adc value cannot be greater then 29");
@@ -493,14 +493,14 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                return _bs.adcRight;
+                return _boardSettings.adcRight;
             }
             set
             {
                 if (value == AdcRight)
                     return;
                 if (value <= MaxChannelValue)
-                    _bs.adcRight = value;
+                    _boardSettings.adcRight = value;
                 else
                 {
                     throw new BackendException("adc value cannot be greater then 29");
@@ -515,14 +515,14 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                return _bs.dacMixerLeft;
+                return _boardSettings.dacMixerLeft;
             }
             set
             {
                 if (value == DacMixerLeft)
                     return;
                 // 64-bit mask of the channels this output listens to; see HashsetToMask.
-                _bs.dacMixerLeft = value;
+                _boardSettings.dacMixerLeft = value;
                 _mixerChanged = true;
                 _changed = true;
             }
@@ -532,13 +532,13 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         {
             get
             {
-                return _bs.dacMixerRight;
+                return _boardSettings.dacMixerRight;
             }
             set
             {
                 if (value == DacMixerRight)
                     return;
-                _bs.dacMixerRight = value;
+                _boardSettings.dacMixerRight = value;
                 _mixerChanged = true;
                 _changed = true;
             }
@@ -588,24 +588,24 @@ namespace Dalrenex.Backend.Settings.HardwareV2
             {
                 // LED setters never set _changed. The caller has to mark the board changed for the
                 // LED to be sent.
-                _bs.ledLeft = (byte)value;
+                _boardSettings.ledLeft = (byte)value;
             }
         }
         public LedState RightLed
         {
             set
             {
-                _bs.ledRight = (byte)value;
+                _boardSettings.ledRight = (byte)value;
             }
         } 
 
         void UpdateMixerSetting(int bitNumber, bool value)
         {
-            byte res = UpdateByte(_bs.mixer, bitNumber, value);
-            if (res != _bs.mixer)
+            byte res = UpdateByte(_boardSettings.mixer, bitNumber, value);
+            if (res != _boardSettings.mixer)
             {
                 _changed = true;
-                _bs.mixer = res;
+                _boardSettings.mixer = res;
             }
         }
 
@@ -631,7 +631,7 @@ namespace Dalrenex.Backend.Settings.HardwareV2
         /// </summary>
         public byte[] RawSerialize()
         {
-            var boardStruct = _bs as Object;
+            var boardStruct = _boardSettings as Object;
             int size = Marshal.SizeOf(boardStruct);
             byte[] arr = new byte[size];
 
