@@ -232,16 +232,13 @@ namespace Dalrenex.Backend
         private static string GetMainSerialNumber(string serialNumber)
         {
             // Drops the last character, so "OMN123A" gives "OMN123". An empty serial throws.
-            var main = serialNumber.Substring(0,serialNumber.Length-1);
-            return main;
+            return serialNumber.Substring(0,serialNumber.Length-1);
         }
 
         private static char GetPostfix(string serialNumber)
         {
             // An empty serial throws here.
-            var chr = serialNumber.ToCharArray().GetValue(serialNumber.Length - 1);
-            char postfix = (char) chr;
-            return postfix;
+            return serialNumber[serialNumber.Length - 1];
         }
 
 

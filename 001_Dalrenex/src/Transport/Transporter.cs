@@ -987,7 +987,7 @@ namespace Dalrenex.Transport {
                 return;
             }
 
-            if (d.Enabled == false) {
+            if (!d.Enabled) {
                 if (Log.IsDebugEnabled) {
                     Log.Debug("Device is already disabled.");
                 }
@@ -1055,8 +1055,7 @@ namespace Dalrenex.Transport {
 
         public bool IsTeacherListening(Device audioDevice) {
             AssertAudioDevice(audioDevice);
-            var retValue = TeacherDevice.Receiving.Contains(audioDevice.Sending) && audioDevice.IsSending() && !TeacherDevice.IsSending();
-            return retValue;
+            return TeacherDevice.Receiving.Contains(audioDevice.Sending) && audioDevice.IsSending() && !TeacherDevice.IsSending();
         }
 
         /// <summary>
@@ -2174,8 +2173,7 @@ namespace Dalrenex.Transport {
 
             var receivingDevices = CountReceivingDevices(deviceCollection, audioDevice.Sending);
 
-            var retVal = receivingDevices >= deviceCollection.Count - 1;
-            return retVal;
+            return receivingDevices >= deviceCollection.Count - 1;
         }
 
         private bool IsAudio1Sending(Device audioDevice) {
@@ -2476,11 +2474,9 @@ namespace Dalrenex.Transport {
             GetHalfSizes(out half1Size, out half2Size);
 
             if (secondHalf) {
-                var list = GetStudentDevices().Where((x, i) => (i >= half1Size)).ToList();
-                return list;
+                return GetStudentDevices().Where((x, i) => (i >= half1Size)).ToList();
             }
-            var list2 = GetStudentDevices().Where((x, i) => (i < half1Size)).ToList();
-            return list2;
+            return GetStudentDevices().Where((x, i) => (i < half1Size)).ToList();
         }
 
         public void ModeHalfAdjacentGroups(int count, bool secondHalf) {

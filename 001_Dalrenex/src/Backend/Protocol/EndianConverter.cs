@@ -88,8 +88,7 @@ namespace Dalrenex.Backend.Protocol
         public static uint SwapUInt32(uint inValue)
         {
             // 0x12345678 becomes 0x78563412.
-            uint result = ((inValue & 0xff000000) >> 24) | ((inValue & 0x00ff0000) >> 8) | ((inValue & 0x0000ff00) << 8) | ((inValue & 0x000000ff) << 24);
-            return result;
+            return ((inValue & 0xff000000) >> 24) | ((inValue & 0x00ff0000) >> 8) | ((inValue & 0x0000ff00) << 8) | ((inValue & 0x000000ff) << 24);
         }
     }
 }

@@ -205,8 +205,7 @@ namespace Dalrenex.Backend.Settings
         public static bool CheckIsDeviceOnRightChannel(int id)
         {
             // Odd ids are right channels, even ids left.
-            bool res = ((id % 2) != 0) ? true : false;
-            return res;
+            return (id % 2) != 0;
         }
 
         public bool IsDeviceOnRightChannel(Device device)
