@@ -33,7 +33,7 @@ namespace Dalrenex.Backend.Protocol
 		private bool _packetStarted;
 		private byte _crcCounter;
 
-		public ApProtocol(ApProtocol.PacketReceived d1, ApProtocol.ErrorIndicator e) : this(d1, e, false)
+		public ApProtocol(ApProtocol.PacketReceived packetReceived, ApProtocol.ErrorIndicator errorIndicator) : this(packetReceived, errorIndicator, false)
 		{
 		}
 
@@ -41,10 +41,10 @@ namespace Dalrenex.Backend.Protocol
 		PacketReceived _apProtocolPacketReceived;
 		ErrorIndicator _errorIndicator;
 
-		public ApProtocol(PacketReceived d1, ErrorIndicator e, bool bigEndian)
+		public ApProtocol(PacketReceived packetReceived, ErrorIndicator errorIndicator, bool bigEndian)
 		{
-			_apProtocolPacketReceived = d1;
-			_errorIndicator = e;
+			_apProtocolPacketReceived = packetReceived;
+			_errorIndicator = errorIndicator;
 			_escapeNextCharacter = false;
 			_packet = new byte[ApProtocol.MaxPacketSize];
 			
@@ -110,7 +110,7 @@ namespace Dalrenex.Backend.Protocol
 			}
 		}
 
-		private void apply_char(byte ch)
+		private void ApplyChar(byte ch)
 		{
 			if (_crcCounter == 0)
 			{
@@ -137,7 +137,7 @@ namespace Dalrenex.Backend.Protocol
 			}
 		}
 
-		private byte convert_char(byte ch)
+		private byte ConvertChar(byte ch)
 		{
 			// XOR 0x20 is its own inverse: 0x7D goes to 0x5D and back to 0x7D.
 			return (byte) (ch ^ 0x20);
@@ -176,12 +176,12 @@ namespace Dalrenex.Backend.Protocol
 						default:
 							if (_escapeNextCharacter)
 							{
-								apply_char(convert_char(data));
+								ApplyChar(ConvertChar(data));
 								_escapeNextCharacter = false;
 							}
 							else
 							{
-								apply_char(data);
+								ApplyChar(data);
 							}
 							break;
 					}
@@ -238,14 +238,14 @@ namespace Dalrenex.Backend.Protocol
                     case EscapeChar:
                         // The byte after an escape is read and decoded directly, whatever its
                         // value.
-                        val = convert_char(br.ReadByte());
-                        apply_char(val);
+                        val = ConvertChar(br.ReadByte());
+                        ApplyChar(val);
                         break;
                     case BeginChar:
                         PacketStartReceived();
                         break;
                     default:
-                        apply_char(val);
+                        ApplyChar(val);
                         break;
                 }
             } while (true);
@@ -265,7 +265,7 @@ namespace Dalrenex.Backend.Protocol
         {
             if (b == BeginChar || b == EndChar || b == EscapeChar)
             {
-                return new byte[2] { EscapeChar, convert_char(b)};
+                return new byte[2] { EscapeChar, ConvertChar(b)};
             }
             else
             {
