@@ -111,10 +111,9 @@ namespace Dalrenex.Backend
             {
                 if (Char.IsControl(c))
                 {
-                    var ba = new[] { (byte)c };
                     // Each control character becomes a hex escape; for example, a tab becomes
                     // "\x09".
-                    newString += string.Format("\\x{0:X2}", ba[0]);
+                    newString += string.Format("\\x{0:X2}", (byte)c);
                 }
                 else
                     newString += c;

@@ -313,13 +313,13 @@ namespace Dalrenex.Backend
                 }
 				return false;
 			}
-			uint index16 = 0;
-			while (index16 < (size / 2))
+			uint sampleIndex = 0;
+			while (sampleIndex < (size / 2))
 			{
 				// Samples are 16-bit little-endian. Channels 26 to 29 map to rows 0 to 3.
-				var sample = (short) (data[2*index16] + (data[2*index16 + 1] << 8));
-				AudioFrameBuffer[channel - NumberOfVoiceChannels - 1, index16] = sample;
-				index16++;
+				var sample = (short) (data[2*sampleIndex] + (data[2*sampleIndex + 1] << 8));
+				AudioFrameBuffer[channel - NumberOfVoiceChannels - 1, sampleIndex] = sample;
+				sampleIndex++;
 			}
 			return true;
 		}
@@ -574,12 +574,11 @@ namespace Dalrenex.Backend
                 buffer = new short[_settings.SamplesPerVoiceChannel];
                 foreach (var ch in _channels)
                 {
-                    var idx = ch;
-                    if (!validChannels[idx])
+                    if (!validChannels[ch])
                         continue;
                     for (uint i = 0; i < _settings.SamplesPerVoiceChannel; i++)
                     {
-                        buffer[i] = AddWithSaturation(buffer[i], voiceFrameBuffer[idx, i]);
+                        buffer[i] = AddWithSaturation(buffer[i], voiceFrameBuffer[ch, i]);
                     }
                 }
             }
@@ -588,16 +587,14 @@ namespace Dalrenex.Backend
                 buffer = new short[_settings.SamplesPerAudioLqChannel];
                 foreach (var ch in _channels)
                 {
-                    var idx = ch;
-                    if (!validChannels[idx])
+                    if (!validChannels[ch])
                         continue;
                     for (uint i = 0; i < _settings.SamplesPerAudioLqChannel; i++)
                     {
                         // Audio channel members are zero-based 25 to 28; subtracting the voice
                         // channel count gives rows 0 to 3.
-                        var vch = idx - _settings.NumberOfVoiceChannels;
-                        var smp = audioFrameBuffer[vch, i];
-                        buffer[i] = AddWithSaturation(buffer[i], smp);
+                        var audioRow = ch - _settings.NumberOfVoiceChannels;
+                        buffer[i] = AddWithSaturation(buffer[i], audioFrameBuffer[audioRow, i]);
                     }
                 }
             }

@@ -749,8 +749,8 @@ namespace Dalrenex.Transport {
 
         public bool IsAnyStudentReceiving(Device device)
         {
-            foreach (var ssDevice in GetStudentDevices()) {
-                if (ssDevice.Receiving.Contains(device.Sending))
+            foreach (var student in GetStudentDevices()) {
+                if (student.Receiving.Contains(device.Sending))
                 {
                     return true;
                 }
@@ -1697,16 +1697,16 @@ namespace Dalrenex.Transport {
             for (int i = 0; i <= Device.MaxDevices; i++)
             {
                 string volume = string.Empty;
-                var ssds = DeviceCollection.Where(x => x.Id == i).ToList();
-                if (ssds.Count == 1) {
-                    var ssd = ssds[0];
+                var devicesWithId = DeviceCollection.Where(x => x.Id == i).ToList();
+                if (devicesWithId.Count == 1) {
+                    var device = devicesWithId[0];
 
                     string mixerSettings;
-                    if (ssd.MixerLineIn && ssd.MixerMicrophone) {
+                    if (device.MixerLineIn && device.MixerMicrophone) {
                         mixerSettings = "Mic + Line";
-                    } else if (ssd.MixerLineIn) {
+                    } else if (device.MixerLineIn) {
                         mixerSettings = "Line in";
-                    } else if (ssd.MixerMicrophone) {
+                    } else if (device.MixerMicrophone) {
                         mixerSettings = "Mic";
                     }
                     else
@@ -1714,9 +1714,9 @@ namespace Dalrenex.Transport {
                         mixerSettings = "---";
                     }
 
-                    volume = string.Format("{0}\t\t\t{1}\t\t\t{2}", ssds[0].PhoneVolumeOffset.ToString(), ssds[0].InputVolume, mixerSettings);
+                    volume = string.Format("{0}\t\t\t{1}\t\t\t{2}", device.PhoneVolumeOffset.ToString(), device.InputVolume, mixerSettings);
 
-                    if (ssd.LocalFeedbackEnabled)
+                    if (device.LocalFeedbackEnabled)
                     {
                         volume += "\t\t Feedback";
                     }
@@ -2298,30 +2298,28 @@ namespace Dalrenex.Transport {
             AssertAudioDevice(audioDevice);
             ClearStudentSendingAndReceiving();
             foreach (var d in deviceCollection) {
-                var ssd = d;
-                ssd.ClearSendingAndReceiving();
+                d.ClearSendingAndReceiving();
             }
             ClearUnusedAudioDevices();
 
             if (!audioDevice.IsSending()) {
-                var freeSpace = GetFirstFreeAudioChannel();
-                if (freeSpace == -1) {
+                var freeChannel = GetFirstFreeAudioChannel();
+                if (freeChannel == -1) {
                     throw new TransportException("No free audio channel.");
                 }
-                audioDevice.Sending = freeSpace;
+                audioDevice.Sending = freeChannel;
             }
 
             foreach (var d in deviceCollection) {
-                var ssd = d;
-                ssd.AddReceiving(audioDevice.Sending);
+                d.AddReceiving(audioDevice.Sending);
             }
         }
 
         public void UnsetAudio(Device audioDevice, List<Device> deviceCollection) {
             AssertAudioDevice(audioDevice);
 
-            foreach (var ssd in deviceCollection) {
-                ssd.ClearSendingAndReceiving();
+            foreach (var d in deviceCollection) {
+                d.ClearSendingAndReceiving();
             }
 
             ClearUnusedAudioDevices();

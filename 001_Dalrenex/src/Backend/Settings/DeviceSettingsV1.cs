@@ -297,15 +297,15 @@ namespace Dalrenex.Backend.Settings
             UInt32 ret = 0;
             foreach (int i in hashsetV2)
             {
-                var i1 = i.TranslateChannelToVersion1();
-                if (i1 < 0)
+                var channelV1 = i.TranslateChannelToVersion1();
+                if (channelV1 < 0)
                 {
                     continue; // Ignore "not sending or receiving"
                 }
-                if (i1 >= numbitsint)
+                if (channelV1 >= numbitsint)
                     throw new BackendException(
-                        String.Format("Cannot convert hashset to bit mask: to big value {0}", i1));
-                ret |= (UInt32)1 << (byte)(i1);
+                        String.Format("Cannot convert hashset to bit mask: to big value {0}", channelV1));
+                ret |= (UInt32)1 << channelV1;
             }
             return ret;
         }
