@@ -41,7 +41,7 @@ namespace DatabaseTest
 			this.teacherFilterLabel = new System.Windows.Forms.Label();
 			this.editTeacherButton = new BelvoNor.ImageButton();
 			this.deleteTeacherButton = new BelvoNor.ImageButton();
-			this.addTecherButton = new BelvoNor.ImageButton();
+			this.addTeacherButton = new BelvoNor.ImageButton();
 			this.mainToolTip = new BelvoNor.Controls.BrinoriaTooltip();
 			this.manageClassGroupBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.editClassButton)).BeginInit();
@@ -51,7 +51,7 @@ namespace DatabaseTest
 			this.teacherGroupBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.editTeacherButton)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.deleteTeacherButton)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.addTecherButton)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.addTeacherButton)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// groupLabel
@@ -90,7 +90,7 @@ namespace DatabaseTest
 			this.editClassButton.Size = new System.Drawing.Size(60, 60);
 			this.editClassButton.TabIndex = 15;
 			this.editClassButton.TabStop = false;
-			this.editClassButton.Click += new System.EventHandler(this.button1_Click);
+			this.editClassButton.Click += new System.EventHandler(this.editClassButton_Click);
 			// 
 			// deleteButton
 			// 
@@ -127,7 +127,7 @@ namespace DatabaseTest
 			this.groupListBox.Name = "groupListBox";
 			this.groupListBox.Size = new System.Drawing.Size(208, 290);
 			this.groupListBox.TabIndex = 0;
-			this.groupListBox.SelectedIndexChanged += new System.EventHandler(this.listBox1_SelectedIndexChanged);
+			this.groupListBox.SelectedIndexChanged += new System.EventHandler(this.groupListBox_SelectedIndexChanged);
 			this.groupListBox.DoubleClick += new System.EventHandler(this.groupListBox_DoubleClick);
 			this.groupListBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.groupListBox_KeyDown);
 			// 
@@ -143,7 +143,7 @@ namespace DatabaseTest
 			this.acceptButton.Size = new System.Drawing.Size(60, 60);
 			this.acceptButton.TabIndex = 15;
 			this.acceptButton.TabStop = false;
-			this.acceptButton.Click += new System.EventHandler(this.button2_Click);
+			this.acceptButton.Click += new System.EventHandler(this.acceptButton_Click);
 			// 
 			// teacherComboBox
 			// 
@@ -161,7 +161,7 @@ namespace DatabaseTest
 			this.teacherGroupBox.Controls.Add(this.editTeacherButton);
 			this.teacherGroupBox.Controls.Add(this.teacherComboBox);
 			this.teacherGroupBox.Controls.Add(this.deleteTeacherButton);
-			this.teacherGroupBox.Controls.Add(this.addTecherButton);
+			this.teacherGroupBox.Controls.Add(this.addTeacherButton);
 			this.teacherGroupBox.ForeColor = System.Drawing.Color.White;
 			this.teacherGroupBox.Location = new System.Drawing.Point(5, 12);
 			this.teacherGroupBox.Name = "teacherGroupBox";
@@ -209,19 +209,19 @@ namespace DatabaseTest
 			this.deleteTeacherButton.TabStop = false;
 			this.deleteTeacherButton.Click += new System.EventHandler(this.deleteTeacherButton_Click);
 			// 
-			// addTecherButton
+			// addTeacherButton
 			// 
-			this.addTecherButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.addTecherButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("addTecherButton.BackgroundImage")));
-			this.addTecherButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.addTecherButton.BaseImageName = "edit_add";
-			this.addTecherButton.Location = new System.Drawing.Point(281, 23);
-			this.addTecherButton.Name = "addTecherButton";
-			this.addTecherButton.Set = false;
-			this.addTecherButton.Size = new System.Drawing.Size(60, 60);
-			this.addTecherButton.TabIndex = 13;
-			this.addTecherButton.TabStop = false;
-			this.addTecherButton.Click += new System.EventHandler(this.addTecherButton_Click);
+			this.addTeacherButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.addTeacherButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("addTeacherButton.BackgroundImage")));
+			this.addTeacherButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+			this.addTeacherButton.BaseImageName = "edit_add";
+			this.addTeacherButton.Location = new System.Drawing.Point(281, 23);
+			this.addTeacherButton.Name = "addTeacherButton";
+			this.addTeacherButton.Set = false;
+			this.addTeacherButton.Size = new System.Drawing.Size(60, 60);
+			this.addTeacherButton.TabIndex = 13;
+			this.addTeacherButton.TabStop = false;
+			this.addTeacherButton.Click += new System.EventHandler(this.addTeacherButton_Click);
 			// 
 			// ChooseGroupForm
 			// 
@@ -244,7 +244,7 @@ namespace DatabaseTest
 			this.teacherGroupBox.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.editTeacherButton)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.deleteTeacherButton)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.addTecherButton)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.addTeacherButton)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -263,7 +263,7 @@ namespace DatabaseTest
 		private System.Windows.Forms.GroupBox teacherGroupBox;
 		private BelvoNor.ImageButton editTeacherButton;
 		private BelvoNor.ImageButton deleteTeacherButton;
-		private BelvoNor.ImageButton addTecherButton;
+		private BelvoNor.ImageButton addTeacherButton;
 		private System.Windows.Forms.Label teacherFilterLabel;
 		private BelvoNor.Controls.BrinoriaTooltip mainToolTip;
 	}

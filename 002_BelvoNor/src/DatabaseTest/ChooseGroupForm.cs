@@ -13,13 +13,13 @@ namespace DatabaseTest
 	public partial class ChooseGroupForm : BaseForm
 	{
 	    private readonly int _devices;
-        private readonly IStudentDataProvider _dbm;
+        private readonly IStudentDataProvider _dataProvider;
         private Teacher _teacher;
 
 	    public ChooseGroupForm( int devices)
 	    {
 	        InitializeComponent();
-	        _dbm = Di.Resolve<IStudentDataProvider>();
+	        _dataProvider = Di.Resolve<IStudentDataProvider>();
 	    	// Filling the teacher list selects the "all" entry, which raises
 	    	// teacherComboBox_SelectedIndexChanged; with _teacher still null, no second refresh
 	    	// follows.
@@ -48,7 +48,7 @@ namespace DatabaseTest
             mainToolTip.SetLocalizedTooltip(acceptButton, "txtToolTip_acceptButton"); 
             mainToolTip.SetLocalizedTooltip(editTeacherButton, "txtToolTip_editTeacherButton"); 
             mainToolTip.SetLocalizedTooltip(deleteTeacherButton, "txtToolTip_deleteTeacherButton");
-            mainToolTip.SetLocalizedTooltip(addTecherButton, "txtToolTip_addTecherButton");
+            mainToolTip.SetLocalizedTooltip(addTeacherButton, "txtToolTip_addTecherButton");
         }
 
 	    private void RefreshView()
@@ -65,7 +65,7 @@ namespace DatabaseTest
 		private void RefreshTeacherList(Teacher selected)
 		{
 			teacherComboBox.Items.Clear();
-			var allTeachers = _dbm.GetTeachers();
+			var allTeachers = _dataProvider.GetTeachers();
 
 			// Add virtual "all" to teachers
 			teacherComboBox.Items.Add(new TeacherView(null, GetString("txtAllTeachers")));
@@ -106,10 +106,10 @@ namespace DatabaseTest
 		    List<Group> dbGroups;
             if (_teacher != null)
             {
-                dbGroups = _dbm.GetGroupsForTeacher(_teacher);
+                dbGroups = _dataProvider.GetGroupsForTeacher(_teacher);
             } else
             {
-                dbGroups = _dbm.GetGroups();
+                dbGroups = _dataProvider.GetGroups();
             }
 		    foreach (var dbGroup in dbGroups)
 			{
@@ -119,7 +119,7 @@ namespace DatabaseTest
 			}
 		}
 
-		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void groupListBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			RefreshButtons();
 		}
@@ -132,7 +132,7 @@ namespace DatabaseTest
 			{
 				var name = form.GetName();
 			    // Group names must be unique; a duplicate shows an error and adds nothing.
-			    if (_dbm.GroupExists(name))
+			    if (_dataProvider.GroupExists(name))
 			    {
 			        ShowErrorMessageBox(GetString("txtAddAlreadyExistingGroupError"));
 			    } else
@@ -156,15 +156,15 @@ namespace DatabaseTest
 		{
 			var dbGroup = new Group();
 			dbGroup.Name = group;
-			_dbm.AddGroup(dbGroup);
+			_dataProvider.AddGroup(dbGroup);
 		}
 
-        private void AddTecher(Teacher teacher)
+        private void AddTeacher(Teacher teacher)
         {
-            _dbm.AddTeacher(teacher);
+            _dataProvider.AddTeacher(teacher);
         }
 
-		private void button1_Click(object sender, EventArgs e)
+		private void editClassButton_Click(object sender, EventArgs e)
 		{
 			var obj = GetSelectedGroup();
 			if (obj == null)
@@ -196,12 +196,12 @@ namespace DatabaseTest
 			DialogResult result = MessageBox.Show(caption, "Brinoria", MessageBoxButtons.YesNo);
 			if (result == DialogResult.Yes )
 			{
-				_dbm.DeleteGroup(obj.GroupObject);
+				_dataProvider.DeleteGroup(obj.GroupObject);
 				RefreshView();
 			}
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void acceptButton_Click(object sender, EventArgs e)
 		{
 			// Setting DialogResult closes the modal dialog; the caller then reads
 			// GetSelectedGroup, and RefreshButtons enables this button only while a group is
@@ -239,20 +239,20 @@ namespace DatabaseTest
 			}
 		}
 
-		private void addTecherButton_Click(object sender, EventArgs e)
+		private void addTeacherButton_Click(object sender, EventArgs e)
 		{
 			var form = new NewTeacherForm();
 			var result = form.ShowDialog(this);
 			if (result == DialogResult.OK)
 			{
 				var teacher = form.GetData();
-				if (_dbm.TeacherExistsWithTheSameName(teacher))
+				if (_dataProvider.TeacherExistsWithTheSameName(teacher))
 				{
                     ShowErrorMessageBox(GetString("txtAddAlreadyExistingTeacherError"));
 				}
 				else
 				{
-					AddTecher(teacher);
+					AddTeacher(teacher);
 					_teacher = teacher;
 					RefreshTeacherList(teacher);
 					// Opens the edit dialog for the new teacher at once, bypassing the button's
@@ -275,7 +275,7 @@ namespace DatabaseTest
 			DialogResult result = MessageBox.Show(caption, "Brinoria", MessageBoxButtons.YesNo);
 			if (result == DialogResult.Yes)
 			{
-				_dbm.DeleteTeacher(_teacher);
+				_dataProvider.DeleteTeacher(_teacher);
 				// Rebuilding the list selects "all", which clears _teacher and refreshes groups
 				// and buttons.
 				RefreshTeacherList();
