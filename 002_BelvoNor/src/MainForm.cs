@@ -1035,7 +1035,7 @@ namespace BelvoNor
             this.volumeAllIndicator.LeftMargin = 0F;
             this.volumeAllIndicator.Location = new System.Drawing.Point(74, 17);
             this.volumeAllIndicator.MaxValue = 10;
-            this.volumeAllIndicator.MinBarHeigth = 5F;
+            this.volumeAllIndicator.MinBarHeight = 5F;
             this.volumeAllIndicator.MinValue = 0;
             this.volumeAllIndicator.Name = "volumeAllIndicator";
             this.volumeAllIndicator.RightMargin = 0F;

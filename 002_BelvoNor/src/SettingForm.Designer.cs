@@ -132,7 +132,7 @@ namespace BelvoNor
             this.pcVolumeIndicator.LeftMargin = 0;
             this.pcVolumeIndicator.Location = new System.Drawing.Point(72, 19);
             this.pcVolumeIndicator.MaxValue = 8;
-            this.pcVolumeIndicator.MinBarHeigth = 5;
+            this.pcVolumeIndicator.MinBarHeight = 5;
             this.pcVolumeIndicator.MinValue = 0;
             this.pcVolumeIndicator.Name = "pcVolumeIndicator";
             this.pcVolumeIndicator.RightMargin = 0;
@@ -194,7 +194,7 @@ namespace BelvoNor
             this.aux1VolumeIndicator.LeftMargin = 0;
             this.aux1VolumeIndicator.Location = new System.Drawing.Point(72, 19);
             this.aux1VolumeIndicator.MaxValue = 10;
-            this.aux1VolumeIndicator.MinBarHeigth = 5;
+            this.aux1VolumeIndicator.MinBarHeight = 5;
             this.aux1VolumeIndicator.MinValue = 0;
             this.aux1VolumeIndicator.Name = "aux1VolumeIndicator";
             this.aux1VolumeIndicator.RightMargin = 0;
@@ -256,7 +256,7 @@ namespace BelvoNor
             this.aux2VolumeIndicator.LeftMargin = 0;
             this.aux2VolumeIndicator.Location = new System.Drawing.Point(70, 17);
             this.aux2VolumeIndicator.MaxValue = 10;
-            this.aux2VolumeIndicator.MinBarHeigth = 5;
+            this.aux2VolumeIndicator.MinBarHeight = 5;
             this.aux2VolumeIndicator.MinValue = 0;
             this.aux2VolumeIndicator.Name = "aux2VolumeIndicator";
             this.aux2VolumeIndicator.RightMargin = 0;
@@ -318,7 +318,7 @@ namespace BelvoNor
             this.aux3VolumeIndicator.LeftMargin = 0;
             this.aux3VolumeIndicator.Location = new System.Drawing.Point(70, 17);
             this.aux3VolumeIndicator.MaxValue = 10;
-            this.aux3VolumeIndicator.MinBarHeigth = 5;
+            this.aux3VolumeIndicator.MinBarHeight = 5;
             this.aux3VolumeIndicator.MinValue = 0;
             this.aux3VolumeIndicator.Name = "aux3VolumeIndicator";
             this.aux3VolumeIndicator.RightMargin = 0;
@@ -471,7 +471,7 @@ namespace BelvoNor
             this.studentMicVolumeIndicator.LeftMargin = 0;
             this.studentMicVolumeIndicator.Location = new System.Drawing.Point(72, 19);
             this.studentMicVolumeIndicator.MaxValue = 8;
-            this.studentMicVolumeIndicator.MinBarHeigth = 5;
+            this.studentMicVolumeIndicator.MinBarHeight = 5;
             this.studentMicVolumeIndicator.MinValue = 0;
             this.studentMicVolumeIndicator.Name = "studentMicVolumeIndicator";
             this.studentMicVolumeIndicator.RightMargin = 0;
@@ -533,7 +533,7 @@ namespace BelvoNor
             this.teacherMicVolumeIndicator.LeftMargin = 0;
             this.teacherMicVolumeIndicator.Location = new System.Drawing.Point(72, 19);
             this.teacherMicVolumeIndicator.MaxValue = 8;
-            this.teacherMicVolumeIndicator.MinBarHeigth = 5;
+            this.teacherMicVolumeIndicator.MinBarHeight = 5;
             this.teacherMicVolumeIndicator.MinValue = 0;
             this.teacherMicVolumeIndicator.Name = "teacherMicVolumeIndicator";
             this.teacherMicVolumeIndicator.RightMargin = 0;

@@ -17,14 +17,14 @@ namespace BelvoNor
         private const float DefaultLeftMargin = 0f;
         private const float DefaultRightMargin = 0f;
         private const float DefaultBarWidth = 75f;
-        private const float DefaultMinBarHeigth = 5f;
+        private const float DefaultMinBarHeight = 5f;
 
         public float TopMargin { get; set; }
         public float BottomMargin { get; set; }
         public float LeftMargin { get; set; }
         public float RightMargin { get; set; }
         public float BarWidth { get; set; }
-        public float MinBarHeigth { get; set; }
+        public float MinBarHeight { get; set; }
 
         private Color _activeBarColor;
         private Color _inActiveBarColor;
@@ -55,7 +55,7 @@ namespace BelvoNor
             LeftMargin = DefaultLeftMargin;
             RightMargin = DefaultRightMargin;
             BarWidth = DefaultBarWidth;
-            MinBarHeigth = DefaultMinBarHeigth;
+            MinBarHeight = DefaultMinBarHeight;
         }
 
         public Color ActiveBarColor
@@ -189,14 +189,14 @@ namespace BelvoNor
             float ZeroBarWidth = (this.Width - Percent(this.LeftMargin + this.RightMargin, this.Width)) / numberOfBars;
             float BarWidth1 = Percent(this.BarWidth, ZeroBarWidth);
             float workingHeight = this.Height - Percent(this.TopMargin + this.BottomMargin, this.Height);
-            float percentHeight = Percent(this.MinBarHeigth, workingHeight);
+            float percentHeight = Percent(this.MinBarHeight, workingHeight);
 
             List<RectangleF> Rectangle = new List<RectangleF>();
             for (int i = 0; i < numberOfBars; i++)
             {
                 RectangleF myRect = new RectangleF();
                 myRect.Width = BarWidth1;
-                // Heights grow linearly from MinBarHeigth percent of the working height, from 4.95
+                // Heights grow linearly from MinBarHeight percent of the working height, from 4.95
                 // to 89.6 in the example above. The tallest bar stays one step short of full
                 // height.
                 myRect.Height = percentHeight + (i * (workingHeight - percentHeight) / numberOfBars);

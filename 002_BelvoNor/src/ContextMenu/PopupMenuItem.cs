@@ -6,7 +6,7 @@ namespace BelvoNor.ContextMenu
     /// <summary>
     /// Same signature as EventHandler.
     /// </summary>
-    public delegate void PopumMenuItemChosen(object sender, EventArgs e);
+    public delegate void PopupMenuItemChosen(object sender, EventArgs e);
 }
 
 namespace BelvoNor
