@@ -12,7 +12,7 @@ namespace BelvoNor.ShapeConfig
 	/// </summary>
 	public class OrganizeClassLogic
 	{
-		private DragControl _dragControl1;
+		private DragControl _dragControl;
 		private UserBoard _userBoard;
 
 		/// <summary>
@@ -33,7 +33,7 @@ namespace BelvoNor.ShapeConfig
 		public OrganizeClassLogic(UserBoard userBoard)
 		{
 			_userBoard = userBoard;
-			_dragControl1 = new DragControl(userBoard);
+			_dragControl = new DragControl(userBoard);
 			LoadState();
 			SmallSize = MainSettings.Instance.SavedClassLayout.SmallMode;
 		}
@@ -90,7 +90,7 @@ namespace BelvoNor.ShapeConfig
 
 		void OnTurnOffDesignMode()
 		{
-			_dragControl1.DesignMode(false);
+			_dragControl.DesignMode(false);
 			// Positions and the size mode are persisted only here, when design mode ends;
 			// SizeToggle alone saves nothing.
 			SaveState();
@@ -102,7 +102,7 @@ namespace BelvoNor.ShapeConfig
 
 		void OnTurnOnDesignMode()
 		{
-			_dragControl1.DesignMode(true);
+			_dragControl.DesignMode(true);
 			foreach (var panel in _userBoard.UserPanels)
 			{
 				panel.ClassLayoutDesignMode = true;
@@ -111,36 +111,36 @@ namespace BelvoNor.ShapeConfig
 
 		void LoadState()
 		{
-			var cl = MainSettings.Instance.SavedClassLayout;
+			var classLayout = MainSettings.Instance.SavedClassLayout;
 			// Saved positions are matched to panels by index, so a count mismatch discards the
 			// whole saved layout. An empty layout has nothing to place.
-			if (cl.StudentLayouts.Count != _userBoard.UserPanels.Count || cl.StudentLayouts.Count == 0) return;
+			if (classLayout.StudentLayouts.Count != _userBoard.UserPanels.Count || classLayout.StudentLayouts.Count == 0) return;
 
-			var minx = cl.StudentLayouts.Min(x => x.PointOnBoard.X);
-			var miny = cl.StudentLayouts.Min(x => x.PointOnBoard.Y);
+			var minx = classLayout.StudentLayouts.Min(x => x.PointOnBoard.X);
+			var miny = classLayout.StudentLayouts.Min(x => x.PointOnBoard.Y);
 			// One negative coordinate rejects every position, e.g. a panel saved at (-5, 40)
 			// leaves all panels where they are.
 			if (minx < 0 || miny < 0) return;
 
-			for (int i = 0; i < cl.StudentLayouts.Count; i++)
+			for (int i = 0; i < classLayout.StudentLayouts.Count; i++)
 			{
 				var panel = _userBoard.UserPanels[i];
-				var layout = cl.StudentLayouts[i];
+				var layout = classLayout.StudentLayouts[i];
 				panel.Location = layout.PointOnBoard;
 			}
 		}
 
 		void SaveState()
 		{
-			var cl = new ClassLayout();
-			cl.SmallMode = SmallSize;
+			var classLayout = new ClassLayout();
+			classLayout.SmallMode = SmallSize;
 			foreach (UserPanel panel in _userBoard.UserPanels)
 			{
 				var studentLayout = new StudentLayout();
 				studentLayout.PointOnBoard = panel.Location;
-				cl.StudentLayouts.Add(studentLayout);
+				classLayout.StudentLayouts.Add(studentLayout);
 			}
-			MainSettings.Instance.SavedClassLayout = cl;
+			MainSettings.Instance.SavedClassLayout = classLayout;
 			MainSettings.Instance.SaveSettings();
 		}
 	}
