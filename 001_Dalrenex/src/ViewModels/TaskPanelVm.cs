@@ -656,7 +656,7 @@ namespace Dalrenex.ViewModels
         public event Action PcAudioActivated;
         public event Action PcAudioDeactivated;
 
-        private bool _wasPCactive;
+        private bool _wasPcActive;
 
         private void AudioAGroup1()
         {
@@ -1072,13 +1072,13 @@ namespace Dalrenex.ViewModels
 
         /// <summary>
         /// Raises an event only when the PC audio state differs from the last one seen here, so
-        /// repeated mode changes with PC audio still on raise nothing more. _wasPCactive starts
+        /// repeated mode changes with PC audio still on raise nothing more. _wasPcActive starts
         /// false, so the first mode change with PC audio active raises PcAudioActivated.
         /// </summary>
         private void CheckAndHandlePcStateTransition()
         {
             bool activeNow = _transporter.IsPcAudioDeviceActive();
-            if (_wasPCactive != activeNow)
+            if (_wasPcActive != activeNow)
             {
                 if (activeNow)
                 {
@@ -1090,7 +1090,7 @@ namespace Dalrenex.ViewModels
                 }
                 // Stored only after the event has been raised. If a handler throws, the old state
                 // remains and the next mode change tries again.
-                _wasPCactive = activeNow;
+                _wasPcActive = activeNow;
             }
         }
     }
