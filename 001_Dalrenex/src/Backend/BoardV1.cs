@@ -28,7 +28,7 @@ namespace Dalrenex.Backend
 
         private bool _changed;
         private bool _mixerChanged;
-        private BoardSettings _bs;
+        private BoardSettings _boardSettings;
         private readonly bool _zeroCrossEnable = false;
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace Dalrenex.Backend
                 throw new BackendException("to hight board number");
             }
 
-            _bs = new BoardSettings();
-            _bs.deviceNumber = (byte)(number + 1);
+            _boardSettings = new BoardSettings();
+            _boardSettings.deviceNumber = (byte)(number + 1);
             ApplyDefaultSettings();
         }
 
@@ -65,7 +65,7 @@ namespace Dalrenex.Backend
 
         public int Number
         {
-            get { return _bs.deviceNumber - 1; }
+            get { return _boardSettings.deviceNumber - 1; }
         }
 
         private void ApplyDefaultSettings()
@@ -73,44 +73,44 @@ namespace Dalrenex.Backend
             // Defaults come from string settings, and byte.Parse throws on text that is not a
             // number from 0 to 255. These values skip the setters' range checks and do not mark
             // the board changed.
-            _bs.phoneVolumeLeft = byte.Parse((string)Properties.Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.phoneVolumeRight = byte.Parse((string)Properties.Settings.Default["backendDefaultPhoneVolume"]);
-            _bs.auxVolumeLeft = 0;
-            _bs.auxVolumeRight = 0;
-            _bs.analogAudioPath = _r4DefaultValue;
+            _boardSettings.phoneVolumeLeft = byte.Parse((string)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _boardSettings.phoneVolumeRight = byte.Parse((string)Properties.Settings.Default["backendDefaultPhoneVolume"]);
+            _boardSettings.auxVolumeLeft = 0;
+            _boardSettings.auxVolumeRight = 0;
+            _boardSettings.analogAudioPath = _r4DefaultValue;
             // deviceNumber is number + 1, so this branch covers the students and the teacher (0 to
             // 12). Both audio boards, devices 14 and 15, get the audio default.
-            if (_bs.deviceNumber <= Audio1BoardNumber)
+            if (_boardSettings.deviceNumber <= Audio1BoardNumber)
             {
-                _bs.digitalAudioPath = _r5DefaultValueForDevice;
+                _boardSettings.digitalAudioPath = _r5DefaultValueForDevice;
             }
             else
             {
-                _bs.digitalAudioPath = _r5DefaultValueForAudio;
+                _boardSettings.digitalAudioPath = _r5DefaultValueForAudio;
             }
-            _bs.powerDown = byte.Parse((string)Properties.Settings.Default["backendPowerDownRegisterUnActive"]);
-            _bs.adcLeft = 0;
-            _bs.adcRight = 0;
-            _bs.dacMixerLeft = 0;
-            _bs.dacMixerRight = 0;
-            _bs.digitalGain = byte.Parse((string)Properties.Settings.Default["backendDigitalGain"]);
+            _boardSettings.powerDown = byte.Parse((string)Properties.Settings.Default["backendPowerDownRegisterUnActive"]);
+            _boardSettings.adcLeft = 0;
+            _boardSettings.adcRight = 0;
+            _boardSettings.dacMixerLeft = 0;
+            _boardSettings.dacMixerRight = 0;
+            _boardSettings.digitalGain = byte.Parse((string)Properties.Settings.Default["backendDigitalGain"]);
         }
 
         public void SetR4AnalogPathValue(byte value)
         {
-            if (_bs.analogAudioPath != value)
+            if (_boardSettings.analogAudioPath != value)
             {
                 _changed = true;
-                _bs.analogAudioPath = value;
+                _boardSettings.analogAudioPath = value;
             }
         }
 
         public void SetR5DigitalPathValue(byte value)
         {
-            if (_bs.digitalAudioPath != value)
+            if (_boardSettings.digitalAudioPath != value)
             {
                 _changed = true;
-                _bs.digitalAudioPath = value;
+                _boardSettings.digitalAudioPath = value;
             }
         }
 
@@ -121,7 +121,7 @@ namespace Dalrenex.Backend
                 // Bit 7 is the zero-cross flag and is masked off, so a stored 0xD0 reads as 80.
                 // Only a default from settings above 80 can make this throw, since the setter
                 // rejects such values.
-                byte volume = (byte)(_bs.phoneVolumeLeft & 0x7f);
+                byte volume = (byte)(_boardSettings.phoneVolumeLeft & 0x7f);
                 if (volume > MaxPhoneVolume)
                 {
                     throw new BackendException("phone volume exceeded 1");      /* never happen*/
@@ -143,7 +143,7 @@ namespace Dalrenex.Backend
                 // _zeroCrossEnable is always false, so bit 7 is never set by this class.
                 if (_zeroCrossEnable)
                     volume |= 0x80; /* zero cross */
-                _bs.phoneVolumeLeft = volume;
+                _boardSettings.phoneVolumeLeft = volume;
                 _changed = true;
             }
         }
@@ -152,7 +152,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                byte volume = (byte)(_bs.phoneVolumeRight & 0x7f);
+                byte volume = (byte)(_boardSettings.phoneVolumeRight & 0x7f);
                 if (volume > MaxPhoneVolume)
                 {
                     throw new BackendException("phone volume exceeded 1");      /* never happen */
@@ -174,7 +174,7 @@ namespace Dalrenex.Backend
                 volume = value;
                 if (_zeroCrossEnable)
                     volume |= 0x80; /* zero cross */
-                _bs.phoneVolumeRight = volume;
+                _boardSettings.phoneVolumeRight = volume;
                 _changed = true;
             }
         }
@@ -183,7 +183,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                byte volume = _bs.auxVolumeLeft;
+                byte volume = _boardSettings.auxVolumeLeft;
                 // Aux volume occupies the low 5 bits, range 0 to 31 (MaxAuxVolume).
                 volume &= 0x1f;
 
@@ -198,7 +198,7 @@ namespace Dalrenex.Backend
                     throw new BackendException("aux volume exceeded");
                 }
                 volume = value;
-                _bs.auxVolumeLeft = volume;
+                _boardSettings.auxVolumeLeft = volume;
                 _changed = true;
             }
         }
@@ -207,7 +207,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                byte volume = _bs.auxVolumeRight;
+                byte volume = _boardSettings.auxVolumeRight;
                 volume &= 0x1f;
 
                 return volume;
@@ -223,7 +223,7 @@ namespace Dalrenex.Backend
                 }
 
                 volume = value;
-                _bs.auxVolumeRight = volume;
+                _boardSettings.auxVolumeRight = volume;
                 _changed = true;
             }
         }
@@ -236,7 +236,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.analogAudioPath & (1 << 2)) != 0;
+                return (_boardSettings.analogAudioPath & (1 << 2)) != 0;
             }
             set
             {
@@ -244,14 +244,14 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.analogAudioPath |= 1 << 2;
+                    _boardSettings.analogAudioPath |= 1 << 2;
                 }
                 else
                 {
                     // unchecked is needed because ~(1 << 2) is the negative constant -5. Casting
                     // it to byte in a constant expression is otherwise a compile error; the result
                     // is 0xFB.
-                    _bs.analogAudioPath &= unchecked((byte)~(1 << 2));
+                    _boardSettings.analogAudioPath &= unchecked((byte)~(1 << 2));
                 }
                 _changed = true;
             }
@@ -260,7 +260,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.analogAudioPath & (1 << 0)) != 0;
+                return (_boardSettings.analogAudioPath & (1 << 0)) != 0;
             }
             set
             {
@@ -268,11 +268,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.analogAudioPath |= 1 << 0;
+                    _boardSettings.analogAudioPath |= 1 << 0;
                 }
                 else
                 {
-                    _bs.analogAudioPath &= unchecked((byte)~(1 << 0));
+                    _boardSettings.analogAudioPath &= unchecked((byte)~(1 << 0));
                 }
                 _changed = true;
             }
@@ -282,7 +282,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.analogAudioPath & (1 << 1)) != 0;
+                return (_boardSettings.analogAudioPath & (1 << 1)) != 0;
             }
             set
             {
@@ -290,11 +290,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.analogAudioPath |= 1 << 1;
+                    _boardSettings.analogAudioPath |= 1 << 1;
                 }
                 else
                 {
-                    _bs.analogAudioPath &= unchecked((byte)~(1 << 1));
+                    _boardSettings.analogAudioPath &= unchecked((byte)~(1 << 1));
                 }
                 _changed = true;
             }
@@ -304,7 +304,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.analogAudioPath & (1 << 3)) != 0;
+                return (_boardSettings.analogAudioPath & (1 << 3)) != 0;
             }
             set
             {
@@ -312,11 +312,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.analogAudioPath |= 1 << 3;
+                    _boardSettings.analogAudioPath |= 1 << 3;
                 }
                 else
                 {
-                    _bs.analogAudioPath &= unchecked((byte)~(1 << 3));
+                    _boardSettings.analogAudioPath &= unchecked((byte)~(1 << 3));
                 }
                 _changed = true;
             }
@@ -326,7 +326,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.analogAudioPath & (1 << 4)) != 0;
+                return (_boardSettings.analogAudioPath & (1 << 4)) != 0;
             }
             set
             {
@@ -334,11 +334,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.analogAudioPath |= 1 << 4;
+                    _boardSettings.analogAudioPath |= 1 << 4;
                 }
                 else
                 {
-                    _bs.analogAudioPath &= unchecked((byte)~(1 << 4));
+                    _boardSettings.analogAudioPath &= unchecked((byte)~(1 << 4));
                 }
                 _changed = true;
             }
@@ -353,7 +353,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.digitalAudioPath & (1 << 0)) != 0;
+                return (_boardSettings.digitalAudioPath & (1 << 0)) != 0;
             }
             set
             {
@@ -361,11 +361,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.digitalAudioPath |= 1 << 0;
+                    _boardSettings.digitalAudioPath |= 1 << 0;
                 }
                 else
                 {
-                    _bs.digitalAudioPath &= unchecked((byte)~(1 << 0));
+                    _boardSettings.digitalAudioPath &= unchecked((byte)~(1 << 0));
                 }
                 _changed = true;
             }
@@ -375,7 +375,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.digitalAudioPath & (1 << 3)) != 0;
+                return (_boardSettings.digitalAudioPath & (1 << 3)) != 0;
             }
             set
             {
@@ -383,11 +383,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.digitalAudioPath |= 1 << 3;
+                    _boardSettings.digitalAudioPath |= 1 << 3;
                 }
                 else
                 {
-                    _bs.digitalAudioPath &= unchecked((byte)~(1 << 3));
+                    _boardSettings.digitalAudioPath &= unchecked((byte)~(1 << 3));
                 }
                 _changed = true;
             }
@@ -397,7 +397,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (_bs.digitalAudioPath & (1 << 4)) != 0;
+                return (_boardSettings.digitalAudioPath & (1 << 4)) != 0;
             }
             set
             {
@@ -405,11 +405,11 @@ namespace Dalrenex.Backend
 
                 if (value)
                 {
-                    _bs.digitalAudioPath |= 1 << 4;
+                    _boardSettings.digitalAudioPath |= 1 << 4;
                 }
                 else
                 {
-                    _bs.digitalAudioPath &= unchecked((byte)~(1 << 4));
+                    _boardSettings.digitalAudioPath &= unchecked((byte)~(1 << 4));
                 }
                 _changed = true;
             }
@@ -421,7 +421,7 @@ namespace Dalrenex.Backend
             {
                 // Deemphasis is the two-bit field at bits 1-2. For example, 0x0C masks to 0x04,
                 // shifts to 2 and reads as Enabled441.
-                byte value = _bs.digitalAudioPath;
+                byte value = _boardSettings.digitalAudioPath;
                 value &= 0x06; /* 0110 */
                 value = (byte)(value >> 1);
 
@@ -445,18 +445,18 @@ namespace Dalrenex.Backend
                 _changed = true;
                 // Clear bits 1-2 first so the new mode does not mix with the old one. Disabled,
                 // and any value without a case, leaves them cleared.
-                _bs.digitalAudioPath &= 0xf9; /* 1111 1001 */
+                _boardSettings.digitalAudioPath &= 0xf9; /* 1111 1001 */
 
                 switch (value)
                 {
                     case DeemphasisType.Enabled32:
-                        _bs.digitalAudioPath |= 0x02; /* 0000 0010 */
+                        _boardSettings.digitalAudioPath |= 0x02; /* 0000 0010 */
                         return;
                     case DeemphasisType.Enabled441:
-                        _bs.digitalAudioPath |= 0x04; /* 0000 0100 */
+                        _boardSettings.digitalAudioPath |= 0x04; /* 0000 0100 */
                         return;
                     case DeemphasisType.Enabled48:
-                        _bs.digitalAudioPath |= 0x06; /* 0000 0110 */
+                        _boardSettings.digitalAudioPath |= 0x06; /* 0000 0110 */
                         return;
                 }
             }
@@ -479,7 +479,7 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return _bs.adcLeft;
+                return _boardSettings.adcLeft;
             }
             set
             {
@@ -487,7 +487,7 @@ namespace Dalrenex.Backend
 
                 // Accepted range is 0 to 29; larger values throw and leave the setting untouched.
                 if (value <= 29)
-                    _bs.adcLeft = value;
+                    _boardSettings.adcLeft = value;
                 else
                 {
                     throw new BackendException("adc value cannot be greater then 29");
@@ -500,14 +500,14 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return _bs.adcRight;
+                return _boardSettings.adcRight;
             }
             set
             {
                 if (value == AdcRight) return;
 
                 if (value <= 29)
-                    _bs.adcRight = value;
+                    _boardSettings.adcRight = value;
                 else
                 {
                     throw new BackendException("adc value cannot be greater then 29");
@@ -525,13 +525,13 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (uint)_bs.dacMixerLeft;
+                return (uint)_boardSettings.dacMixerLeft;
             }
             set
             {
                 if (value == DacMixerLeft) return;
 
-                _bs.dacMixerLeft = value;
+                _boardSettings.dacMixerLeft = value;
                 _mixerChanged = true;
                 _changed = true;
             }
@@ -541,13 +541,13 @@ namespace Dalrenex.Backend
         {
             get
             {
-                return (uint)_bs.dacMixerRight;
+                return (uint)_boardSettings.dacMixerRight;
             }
             set
             {
                 if (value == DacMixerRight) return;
 
-                _bs.dacMixerRight = value;
+                _boardSettings.dacMixerRight = value;
                 _mixerChanged = true;
                 _changed = true;
             }
@@ -561,7 +561,7 @@ namespace Dalrenex.Backend
         public byte[] RawSerialize()
         {
 
-            object structure = _bs;
+            object structure = _boardSettings;
             int size = Marshal.SizeOf(structure);
             byte[] rawDatas = new byte[size];
             GCHandle handle = GCHandle.Alloc(rawDatas, GCHandleType.Pinned);

@@ -1226,7 +1226,7 @@ namespace Dalrenex.Transport {
 
             TeacherDevice.Receiving.Clear();
 
-            TeacherDevice.Sending = (int) GetFirstFreeAudioChannel();
+            TeacherDevice.Sending = GetFirstFreeAudioChannel();
             TeacherDevice.Receiving.Add(d.Sending);
             TeacherDevice.Receiving.Add(TeacherDevice.Sending);
 
