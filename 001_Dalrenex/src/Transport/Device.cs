@@ -19,15 +19,15 @@ namespace Dalrenex.Transport
 
         public const int TeacherChannel = 32;
         public const int TeacherDeviceId = 32;
-        public const int AudioDeviceAid = 33 + 1;
+        public const int AudioDeviceAid = 34;
         public const int AudioDeviceBid = AudioDeviceAid + 1;
         public const int AudioDevicePcid = AudioDeviceBid + 1;
         public const int AudioDeviceDid = AudioDevicePcid + 1;
         public const int FirstAudioChannel = TeacherDeviceId + 1;
         public const int LastAudioChannel = TeacherDeviceId + 4;
-        public const int ChannelCount = 0 + 37;
-        public const int MaxDevices = 0 + 37;
-        public const int NumberOfVoiceChannels = 0 + 33;
+        public const int ChannelCount = 37;
+        public const int MaxDevices = 37;
+        public const int NumberOfVoiceChannels = 33;
         public const int MaxStudentDevices = 32;
 
         private static readonly int[] _inputVolume = new int[MaxDevices + 1];

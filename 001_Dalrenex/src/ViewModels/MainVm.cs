@@ -34,9 +34,9 @@ namespace Dalrenex.ViewModels
 			ClearStudentCalls = new DelegateCommand(OnClearStudentsCallClicked);
 			// Only devices already in the collection when this runs are watched for
 			// IsStudentCalling.
-			foreach (var dc in deviceCollectionViewModel.DeviceVmCollection)
+			foreach (var deviceVm in deviceCollectionViewModel.DeviceVmCollection)
 			{
-				dc.PropertyChanged += new PropertyChangedEventHandler(deviceCollectionViewModel_PropertyChanged);
+				deviceVm.PropertyChanged += new PropertyChangedEventHandler(deviceCollectionViewModel_PropertyChanged);
 			}
 		}
 
@@ -50,9 +50,9 @@ namespace Dalrenex.ViewModels
 
 		void OnClearStudentsCallClicked()
 		{
-			foreach (var dc in deviceCollectionViewModel.DeviceVmCollection)
+			foreach (var deviceVm in deviceCollectionViewModel.DeviceVmCollection)
 			{
-				dc.IsStudentCalling = false;
+				deviceVm.IsStudentCalling = false;
 			}
 			// Call flags are cleared on every device before the transporter restores its state and
 			// releases the mode-changed event.

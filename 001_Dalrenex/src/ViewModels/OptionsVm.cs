@@ -46,8 +46,8 @@ namespace Dalrenex.ViewModels
             // Microphone levels are shown on a 0..7 scale, which is the device value minus 24. For
             // example, a device value of 27 shows as 3, and 20 gives -4, which the setter clamps
             // to 0.
-            BndStudentMicInputVolume = GetStudentInputVolume() - 24;
-            BndTeacherMicInputVolume = GetTeacherInputVolume() - 24;
+            BndStudentMicInputVolume = GetStudentInputVolume() - Device.InputVolumeMinimumPossibleSetting;
+            BndTeacherMicInputVolume = GetTeacherInputVolume() - Device.InputVolumeMinimumPossibleSetting;
         }
 
         private int GetStudentInputVolume()
@@ -157,9 +157,9 @@ namespace Dalrenex.ViewModels
             {
                 // Every student gets the same level, which is why reading only the first student
                 // device gives the shown value. Adding 24 back maps 3 to 27.
-                student.InputVolume = 24 + BndStudentMicInputVolume;
+                student.InputVolume = Device.InputVolumeMinimumPossibleSetting + BndStudentMicInputVolume;
             }
-            _transporter.TeacherDevice.InputVolume = 24 + BndTeacherMicInputVolume;
+            _transporter.TeacherDevice.InputVolume = Device.InputVolumeMinimumPossibleSetting + BndTeacherMicInputVolume;
             _transporter.SaveVolume();
             _transporter.Kick();
             UpdateBindings();
