@@ -98,7 +98,6 @@ namespace BelvoNor
 
         private void groupBoxUser_MouseDown(object sender, MouseEventArgs e)
         {
-            var groupBox = (Control)sender;
         }
 
 
@@ -269,13 +268,13 @@ namespace BelvoNor
             {
                 return string.Format("{0} {1}", LangManager.GetText("txtStation"), deviceNumber + 1);
             }
-            else if (deviceNumber == 32)
+            else if (deviceNumber == Device.TeacherDeviceId)
             {
                 return LangManager.GetText("txtTeacher");
             }
-            else if (deviceNumber > 32 && deviceNumber <= 37)
+            else if (deviceNumber > Device.TeacherDeviceId && deviceNumber <= Device.AudioDeviceDid)
             {
-                return string.Format("{0} {1}", LangManager.GetText("txtAudioDevice"), deviceNumber - 34 + 1);
+                return string.Format("{0} {1}", LangManager.GetText("txtAudioDevice"), deviceNumber - Device.AudioDeviceAid + 1);
             }
 
             throw new Exception(string.Format("Cannot create description for the device number {0}", deviceNumber));
@@ -369,7 +368,7 @@ namespace BelvoNor
                 message += Environment.NewLine + LangManager.GetText("txtNotAllDevicesDiscovered2");
 
                 using (var owner = new Form() { TopMost = true })
-                    MessageBox.Show(owner, message.ToString(), "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(owner, message, "brinoria D", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             _transporter.BackendDriver.Disconnected += BackendDriver_Disconnected;
@@ -531,7 +530,7 @@ namespace BelvoNor
                     return;
                 }
 
-                ShowMenu(((Control)sender), userPanel.ViewModel.MenuItems);
+                ShowMenu(userPanel, userPanel.ViewModel.MenuItems);
             }
         }
 
