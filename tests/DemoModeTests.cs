@@ -36,7 +36,7 @@ public class DemoModeTests
             (panel.CmdTeacherHelp, () => panel.TeacherHelpEnabled), (panel.CmdAudioPlusTeacherGroup1, () => panel.IsJoinTeacherWithAudio1Enabled),
             (panel.CmdGmOpts, always), (panel.CmdReset, always), (panel.CmdAudioPcLector, () => panel.LectorListeningPanelEnabled),
             (panel.CmdAudioPcLector, () => panel.LectorListeningPanelEnabled), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled),
-            (panel.CmdToggleSelfPcMode, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled), (panel.CmdMasterRecord, () => panel.MasterRecordEnabled)
+            (panel.CmdToggleMicInSelfPcMode, always), (panel.CmdModeSelfPc, () => panel.SelfPcEnabled), (panel.CmdMasterRecord, () => panel.MasterRecordEnabled)
         };
 
         var stations = Enumerable.Range(0, 24).Select(transporter.GetDeviceById).ToList();

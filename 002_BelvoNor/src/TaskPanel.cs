@@ -160,9 +160,7 @@ namespace BelvoNor
             // 5, 6, 8, 9, so position 2 is tabPage7 and position 7 is tabPage8. The page Text
             // values "0" to "8" follow those positions. Reordering the pages or the enum changes
             // which page each value shows.
-            var c = (int)ViewModel.VisibleSubTaskPanel;
-            
-            ShowOnlyOneTab(c);
+            ShowOnlyOneTab((int)ViewModel.VisibleSubTaskPanel);
 
             audioSwitchButton.Enabled = ViewModel.AudioSwitchEnabled;
             audioSwitchButton.Set = ViewModel.AudioSwitchChecked;
@@ -446,7 +444,7 @@ namespace BelvoNor
 
         private void ToggleMicInSelfPCButton_Click(object sender, EventArgs e)
         {
-            ViewModel.CmdToggleSelfPcMode.Execute();
+            ViewModel.CmdToggleMicInSelfPcMode.Execute();
         }
 
         #region Windows Form Designer generated code

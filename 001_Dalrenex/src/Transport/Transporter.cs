@@ -2011,7 +2011,7 @@ namespace Dalrenex.Transport {
         /// <summary>
         /// Flips each student separately, so mixed microphone states stay mixed.
         /// </summary>
-        public void ToggleSelfPcMode()
+        public void ToggleMicInSelfPcMode()
         {
             foreach(var dev in GetStudentDevices()) {
                 dev.MixerMicrophone = !dev.MixerMicrophone;

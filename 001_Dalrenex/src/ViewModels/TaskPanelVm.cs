@@ -626,7 +626,7 @@ namespace Dalrenex.ViewModels
             CmdRemoveLectorFromConvo = new DelegateCommand(RemoveLectorFromConvo);
             CmdOrganizeClass = new DelegateCommand(OrganizeClass);
             CmdOpenGroupList = new DelegateCommand(OpenGroupList);
-            CmdToggleSelfPcMode = new DelegateCommand(ToggleSelfPcMode);
+            CmdToggleMicInSelfPcMode = new DelegateCommand(ToggleMicInSelfPcMode);
         }
 
         #region command callbacks
@@ -651,7 +651,7 @@ namespace Dalrenex.ViewModels
 
         public DelegateCommand CmdOrganizeClass { get; private set; }
         public DelegateCommand CmdOpenGroupList { get; private set; }
-        public DelegateCommand CmdToggleSelfPcMode { get; private set; }
+        public DelegateCommand CmdToggleMicInSelfPcMode { get; private set; }
 
         public event Action PcAudioActivated;
         public event Action PcAudioDeactivated;
@@ -743,9 +743,9 @@ namespace Dalrenex.ViewModels
             }
         }
 
-        private void ToggleSelfPcMode()
+        private void ToggleMicInSelfPcMode()
         {
-            _transporter.ToggleSelfPcMode();
+            _transporter.ToggleMicInSelfPcMode();
         }
 
         public event Action OpenGroupListClicked;
