@@ -192,10 +192,9 @@ namespace Dalrenex.Backend.Protocol
 
         #endregion
 
-        public ushort CreatePacketWithHeader(byte header, byte[] data, ushort p, byte[] tmpPacket)
+        public ushort CreatePacketWithHeader(byte header, byte[] input, ushort inputLength, byte[] output)
         {
-            
-            return Protocol.CreatePacketWithHeader(header, data, p, tmpPacket);
+            return Protocol.CreatePacketWithHeader(header, input, inputLength, output);
         }
     }
 }

@@ -332,11 +332,11 @@ namespace Dalrenex.Backend.Settings
             // type is ignored without error.
             if (keyName == "Deemp" && value is DeemphasisType)
             {
-                SetDeemp((DeemphasisType)value);
+                SetDeemphasis((DeemphasisType)value);
             }
         }
 
-        private void SetDeemp(DeemphasisType value)
+        private void SetDeemphasis(DeemphasisType value)
         {
             // Applied to all 15 boards, after which RefreshSettings resends every board regardless
             // of its change flags.

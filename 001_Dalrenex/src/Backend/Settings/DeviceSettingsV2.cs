@@ -339,11 +339,11 @@ namespace Dalrenex.Backend.Settings
             // Any other key, or a value of another type, is ignored without error.
             if (keyName == "deemp" && value is DeemphasisType)
             {
-                SetDeemp((DeemphasisType) value);
+                SetDeemphasis((DeemphasisType) value);
             }
         }
 
-        private void SetDeemp(DeemphasisType value)
+        private void SetDeemphasis(DeemphasisType value)
         {
             // Applies to every board, audio boards included. RefreshSettings then resends all 19
             // without clearing the dirty flags, so these boards go out again on the next change.
