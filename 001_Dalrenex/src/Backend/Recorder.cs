@@ -324,9 +324,9 @@ namespace Dalrenex.Backend
 			return true;
 		}
 
-        public static bool IsVoiceChannel(int channnel)
+        public static bool IsVoiceChannel(int channel)
         {
-            if (channnel > 0 && channnel <= NumberOfVoiceChannels)
+            if (channel > 0 && channel <= NumberOfVoiceChannels)
                 return true;
 
             return false;

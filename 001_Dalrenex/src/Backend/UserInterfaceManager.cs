@@ -156,11 +156,11 @@ namespace Dalrenex.Backend
             FireLedChanged(deviceId, state);
         }
 
-        private void FireLedChanged(int deviceId, LedState buttonActive)
+        private void FireLedChanged(int deviceId, LedState state)
         {
             if (LedChanged != null)
             {
-                LedChanged(deviceId, buttonActive);
+                LedChanged(deviceId, state);
             }
         }
 

@@ -98,24 +98,24 @@ namespace Dalrenex.Transport
         /// </summary>
         public static bool CheckFreeSpace(long recordingSpace, long loggingSpace, long safeBorder)
         {
-            string recordingDriverLetter = GetDriverLetterFromPath(PathManager.Instance.GetMainRecordingPath());
-            string loggingDriverLetter = GetDriverLetterFromPath(PathManager.Instance.GetAppDataPath());
+            string recordingDriveLetter = GetDriveLetterFromPath(PathManager.Instance.GetMainRecordingPath());
+            string loggingDriveLetter = GetDriveLetterFromPath(PathManager.Instance.GetAppDataPath());
 
             // if some letter wasn't parsed
-            if (string.IsNullOrEmpty(recordingDriverLetter) || string.IsNullOrEmpty(loggingDriverLetter))
+            if (string.IsNullOrEmpty(recordingDriveLetter) || string.IsNullOrEmpty(loggingDriveLetter))
             {
                 return true;
             }
 
             // if drives are the same
-            if (recordingDriverLetter == loggingDriverLetter)
+            if (recordingDriveLetter == loggingDriveLetter)
             {
-                return CheckFreeSpace(recordingDriverLetter, recordingSpace + loggingSpace + safeBorder);
+                return CheckFreeSpace(recordingDriveLetter, recordingSpace + loggingSpace + safeBorder);
             }
             else
             {
-                return CheckFreeSpace(recordingDriverLetter, recordingSpace + safeBorder)
-                    && CheckFreeSpace(loggingDriverLetter, loggingSpace + safeBorder);
+                return CheckFreeSpace(recordingDriveLetter, recordingSpace + safeBorder)
+                    && CheckFreeSpace(loggingDriveLetter, loggingSpace + safeBorder);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Dalrenex.Transport
             return CheckFreeSpace(0, 0, RequiredFreeSpaceSafeBorder);
         }
 
-        private static string GetDriverLetterFromPath(string path)
+        private static string GetDriveLetterFromPath(string path)
         {
             string root = Path.GetPathRoot(path);
             int separatorIndex = root.IndexOf(Path.VolumeSeparatorChar);
