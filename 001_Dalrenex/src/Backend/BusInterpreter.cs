@@ -204,7 +204,7 @@ namespace Dalrenex.Backend
                     _recorder.FrameCompleted(_logPosition);
                     if (FileLog.Enabled)
                     {
-                        PacketLog.Write(string.Format("general settings packet: "));
+                        PacketLog.Write("general settings packet: ");
                         for (uint i = 1; i < size; i++)
                         {
                             PacketLog.Write(string.Format(" {0,2:X},", packet[i]));
@@ -264,7 +264,7 @@ namespace Dalrenex.Backend
                     var bytes = new byte[size];
                     Array.Copy(packet, bytes, size);
                     var message = System.Text.Encoding.ASCII.GetString(bytes);
-                    PacketLog.WriteLine(string.Format("trash data received:"));
+                    PacketLog.WriteLine("trash data received:");
                     PacketLog.Write(message);
                     PacketLog.WriteLine("");
                     break;

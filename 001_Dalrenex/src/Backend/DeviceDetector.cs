@@ -158,7 +158,7 @@ namespace Dalrenex.Backend
 
                 if (ftdiDeviceCount == 0)
                 {
-                    throw new BackendException(string.Format("No FTDI device found"));
+                    throw new BackendException("No FTDI device found");
                 }
 
                 // Allocate storage for device info list
@@ -169,7 +169,7 @@ namespace Dalrenex.Backend
                 ftStatus = ftdiDevice.GetDeviceList(ftdiDeviceList);
                 if (ftStatus != FTD2XX_NET.Ftdi.FtStatus.FtOk)
                 {
-                    throw new BackendException(string.Format("Couldnt get devices list"));
+                    throw new BackendException("Couldnt get devices list");
                 }
 
                 for (uint i = 0; i < ftdiDeviceCount; i++)

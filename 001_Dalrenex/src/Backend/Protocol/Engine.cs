@@ -66,7 +66,7 @@ namespace Dalrenex.Backend.Protocol
                     message = String.Format("trash data received:{0}", Logger.EscapeControlChars(asStr));
                     break;
                 case ProtocolError.CrcError:
-                    message = string.Format("received crc error");
+                    message = "received crc error";
                     break;
                 // DataPacketToLong has no case of its own and is reported through this message.
                 default:
